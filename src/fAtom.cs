@@ -112,6 +112,9 @@ namespace Syndication_Studio
 			this.Load += new System.EventHandler(this.fAtom_Load);
 			this.Leave += new System.EventHandler(this.fAtom_Leave);
 			this.Enter += new System.EventHandler(this.fAtom_Enter);
+			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
+			this.Deactivate += new System.EventHandler(this.fAtom_Leave);
+			this.Activated += new System.EventHandler(this.fAtom_Enter);
 			this.ResumeLayout(false);
 
 		}
@@ -242,6 +245,7 @@ namespace Syndication_Studio
 					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).content = a.GetBytes(f.Source);
 					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).type = "text/html";
 					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).mode = "escaped";
+					Dirty = true;
 					if(fMain.settings.DynamicDates)
 						((AtomEntry)tvDirectory.SelectedNode.Parent.Tag).DateModified = DateTime.Now;
 					if(fMain.settings.DynamicDates)
@@ -749,8 +753,9 @@ namespace Syndication_Studio
 				return c;
 			
 			// The content is stored as bytes in the form given by mode: decoded for base64,
-			// unescaped text for escaped, and inner markup otherwise. This matches the three
-			// branches of WriteConstruct.
+			// unescaped text for escaped, and inner markup otherwise, without the feed's namespace
+			// that InnerXml declares on each inner element. This matches the three branches of
+			// WriteConstruct.
 			c.type = ReadAttribute(content.Attributes["type"]);
 			c.mode = ReadAttribute(content.Attributes["mode"]);
 			if(c.mode == "base64")
@@ -758,7 +763,7 @@ namespace Syndication_Studio
 			else if(c.mode == "escaped")
 				c.content = new ASCIIEncoding().GetBytes(content.InnerText);
 			else
-				c.content = new ASCIIEncoding().GetBytes(content.InnerXml);
+				c.content = new ASCIIEncoding().GetBytes(content.InnerXml.Replace(" xmlns=\"" + content.NamespaceURI + "\"", ""));
 			return c;
 		}
 		
@@ -1105,6 +1110,7 @@ namespace Syndication_Studio
 			if(Dirty) {
 				switch(MessageBox.Show(this, "You've changed " + this.Text + " since it was last saved or created.\r\nWould you like to save it now?", "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2)) {
 					case DialogResult.Yes:
+						this.Activate();
 						if(!(((fMain)this.ParentForm).Save()))
 							e.Cancel = true;
 						break;

@@ -346,12 +346,14 @@ namespace Syndication_Studio
 			// mnuFileClose
 			// 
 			this.mnuFileClose.BeginGroup = true;
+			this.mnuFileClose.Enabled = false;
 			this.mnuFileClose.Text = "&Close";
 			this.mnuFileClose.Activate += new System.EventHandler(this.mnuFileClose_Activate);
 			this.mnuFileClose.Select += new System.EventHandler(this.mnuFileClose_Select);
 			// 
 			// mnuFileCloseAll
 			// 
+			this.mnuFileCloseAll.Enabled = false;
 			this.mnuFileCloseAll.Text = "Clos&e All";
 			this.mnuFileCloseAll.Activate += new System.EventHandler(this.mnuFileCloseAll_Activate);
 			this.mnuFileCloseAll.Select += new System.EventHandler(this.mnuFileCloseAll_Select);
@@ -360,12 +362,14 @@ namespace Syndication_Studio
 			// 
 			this.mnuFileSave.BeginGroup = true;
 			this.mnuFileSave.Shortcut = System.Windows.Forms.Shortcut.CtrlS;
+			this.mnuFileSave.Enabled = false;
 			this.mnuFileSave.Text = "&Save";
 			this.mnuFileSave.Activate += new System.EventHandler(this.mnuFileSave_Activate);
 			this.mnuFileSave.Select += new System.EventHandler(this.mnuFileSave_Select);
 			// 
 			// mnuFileSaveAs
 			// 
+			this.mnuFileSaveAs.Enabled = false;
 			this.mnuFileSaveAs.Text = "Save &As...";
 			this.mnuFileSaveAs.Activate += new System.EventHandler(this.cmdSaveAs_Activate);
 			this.mnuFileSaveAs.Select += new System.EventHandler(this.mnuFileSaveAs_Select);
@@ -399,24 +403,28 @@ namespace Syndication_Studio
 			// 
 			// mnuEditCut
 			// 
+			this.mnuEditCut.Enabled = false;
 			this.mnuEditCut.Text = "Cu&t";
 			this.mnuEditCut.Activate += new System.EventHandler(this.mnuEditCut_Activate);
 			this.mnuEditCut.Select += new System.EventHandler(this.mnuEditCut_Select);
 			// 
 			// mnuEditCopy
 			// 
+			this.mnuEditCopy.Enabled = false;
 			this.mnuEditCopy.Text = "&Copy";
 			this.mnuEditCopy.Activate += new System.EventHandler(this.mnuEditCopy_Activate);
 			this.mnuEditCopy.Select += new System.EventHandler(this.mnuEditCopy_Select);
 			// 
 			// mnuEditPaste
 			// 
+			this.mnuEditPaste.Enabled = false;
 			this.mnuEditPaste.Text = "&Paste";
 			this.mnuEditPaste.Activate += new System.EventHandler(this.mnuEditPaste_Activate);
 			this.mnuEditPaste.Select += new System.EventHandler(this.mnuEditPaste_Select);
 			// 
 			// mnuEditDelete
 			// 
+			this.mnuEditDelete.Enabled = false;
 			this.mnuEditDelete.Text = "&Delete";
 			this.mnuEditDelete.Activate += new System.EventHandler(this.mnuEditDelete_Activate);
 			this.mnuEditDelete.Select += new System.EventHandler(this.mnuEditDelete_Select);
@@ -424,6 +432,7 @@ namespace Syndication_Studio
 			// mnuEditSelectAll
 			// 
 			this.mnuEditSelectAll.BeginGroup = true;
+			this.mnuEditSelectAll.Enabled = false;
 			this.mnuEditSelectAll.Text = "Select &All";
 			this.mnuEditSelectAll.Activate += new System.EventHandler(this.mnuEditSelectAll_Activate);
 			this.mnuEditSelectAll.Select += new System.EventHandler(this.mnuEditSelectAll_Select);
@@ -438,6 +447,7 @@ namespace Syndication_Studio
 			// mnuEditAtomContent
 			// 
 			this.mnuEditAtomContent.BeginGroup = true;
+			this.mnuEditAtomContent.Enabled = false;
 			this.mnuEditAtomContent.Text = "Edit Atom C&ontent...";
 			this.mnuEditAtomContent.Activate += new System.EventHandler(this.mnuEditAtomContent_Activate);
 			this.mnuEditAtomContent.Select += new System.EventHandler(this.mnuEditAtomContent_Select);
@@ -492,12 +502,14 @@ namespace Syndication_Studio
 			// 
 			// mnuInsertNewChannel
 			// 
+			this.mnuInsertNewChannel.Enabled = false;
 			this.mnuInsertNewChannel.Text = "New &Channel";
 			this.mnuInsertNewChannel.Activate += new System.EventHandler(this.mnuInsertNewChannel_Activate);
 			this.mnuInsertNewChannel.Select += new System.EventHandler(this.mnuInsertNewChannel_Select);
 			// 
 			// mnuInsertNewEntry
 			// 
+			this.mnuInsertNewEntry.Enabled = false;
 			this.mnuInsertNewEntry.Text = "New &Entry";
 			this.mnuInsertNewEntry.Activate += new System.EventHandler(this.mnuInsertNewEntry_Activate);
 			this.mnuInsertNewEntry.Select += new System.EventHandler(this.mnuInsertNewEntry_Select);
@@ -505,18 +517,21 @@ namespace Syndication_Studio
 			// mnuInsertNewContent
 			// 
 			this.mnuInsertNewContent.BeginGroup = true;
+			this.mnuInsertNewContent.Enabled = false;
 			this.mnuInsertNewContent.Text = "New Con&tent";
 			this.mnuInsertNewContent.Activate += new System.EventHandler(this.mnuInsertNewContent_Activate);
 			this.mnuInsertNewContent.Select += new System.EventHandler(this.mnuInsertNewContent_Select);
 			// 
 			// mnuInsertNewContributor
 			// 
+			this.mnuInsertNewContributor.Enabled = false;
 			this.mnuInsertNewContributor.Text = "New Cont&ributor";
 			this.mnuInsertNewContributor.Activate += new System.EventHandler(this.mnuInsertNewContributor_Activate);
 			this.mnuInsertNewContributor.Select += new System.EventHandler(this.mnuInsertNewContributor_Select);
 			// 
 			// mnuInsertNewLink
 			// 
+			this.mnuInsertNewLink.Enabled = false;
 			this.mnuInsertNewLink.Text = "New &Link";
 			this.mnuInsertNewLink.Activate += new System.EventHandler(this.mnuInsertNewLink_Activate);
 			this.mnuInsertNewLink.Select += new System.EventHandler(this.mnuInsertNewLink_Select);
@@ -524,12 +539,14 @@ namespace Syndication_Studio
 			// mnuInsertNewCategory
 			// 
 			this.mnuInsertNewCategory.BeginGroup = true;
+			this.mnuInsertNewCategory.Enabled = false;
 			this.mnuInsertNewCategory.Text = "New C&ategory";
 			this.mnuInsertNewCategory.Activate += new System.EventHandler(this.mnuInsertNewCategory_Activate);
 			this.mnuInsertNewCategory.Select += new System.EventHandler(this.mnuInsertNewCategory_Select);
 			// 
 			// mnuInsertNewEnclosure
 			// 
+			this.mnuInsertNewEnclosure.Enabled = false;
 			this.mnuInsertNewEnclosure.Text = "New E&nclosure";
 			this.mnuInsertNewEnclosure.Activate += new System.EventHandler(this.mnuInsertNewEnclosure_Activate);
 			this.mnuInsertNewEnclosure.Select += new System.EventHandler(this.mnuInsertNewEnclosure_Select);
@@ -547,12 +564,14 @@ namespace Syndication_Studio
 			// 
 			// mnuToolsSpecificationValidator
 			// 
+			this.mnuToolsSpecificationValidator.Enabled = false;
 			this.mnuToolsSpecificationValidator.Text = "Specification &Validator...";
 			this.mnuToolsSpecificationValidator.Activate += new System.EventHandler(this.mnuToolsSpecificationValidator_Activate);
 			this.mnuToolsSpecificationValidator.Select += new System.EventHandler(this.mnuToolsSpecificationValidator_Select);
 			// 
 			// mnuToolsConversionWizard
 			// 
+			this.mnuToolsConversionWizard.Enabled = false;
 			this.mnuToolsConversionWizard.Text = "&Conversion Wizard...";
 			this.mnuToolsConversionWizard.Activate += new System.EventHandler(this.mnuToolsConversionWizard_Activate);
 			this.mnuToolsConversionWizard.Select += new System.EventHandler(this.mnuToolsConversionWizard_Select);
@@ -566,6 +585,7 @@ namespace Syndication_Studio
 			// 
 			// mnuToolsSolutionPublisher
 			// 
+			this.mnuToolsSolutionPublisher.Enabled = false;
 			this.mnuToolsSolutionPublisher.Text = "&Solution Publisher...";
 			this.mnuToolsSolutionPublisher.Activate += new System.EventHandler(this.mnuToolsSolutionPublisher_Activate);
 			this.mnuToolsSolutionPublisher.Select += new System.EventHandler(this.mnuToolsSolutionPublisher_Select);
@@ -634,6 +654,7 @@ namespace Syndication_Studio
 			// mnuHelpIndex
 			// 
 			this.mnuHelpIndex.Text = "&Index...";
+			this.mnuHelpIndex.Activate += new System.EventHandler(this.mnuHelpIndex_Activate);
 			this.mnuHelpIndex.Select += new System.EventHandler(this.mnuHelpIndex_Select);
 			// 
 			// mnuHelpSearch

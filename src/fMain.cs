@@ -512,6 +512,12 @@ namespace Syndication_Studio
 		{
 			System.Diagnostics.Process p = new System.Diagnostics.Process();
 			p.StartInfo.FileName = url;
+			// Mono's shell execute never reaches the desktop's opener, so on Unix xdg-open is named.
+			if(Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				p.StartInfo.FileName = "xdg-open";
+				p.StartInfo.Arguments = "\"" + url + "\"";
+			}
 			p.StartInfo.UseShellExecute = true;
 			p.StartInfo.RedirectStandardOutput = false;
 			p.Start();
@@ -2088,6 +2094,26 @@ namespace Syndication_Studio
 					{
 						clipnode = ((TreeView)this.ActiveMdiChild.ActiveControl).SelectedNode;
 						clipnode.Remove();
+						if(this.ActiveMdiChild is fOPML)
+						{
+							((fOPML)this.ActiveMdiChild).Dirty = true;
+						}
+						else if(this.ActiveMdiChild is fRSS1)
+						{
+							((fRSS1)this.ActiveMdiChild).Dirty = true;
+						}
+						else if(this.ActiveMdiChild is fRSS2)
+						{
+							((fRSS2)this.ActiveMdiChild).Dirty = true;
+						}
+						else if(this.ActiveMdiChild is fAtom)
+						{
+							((fAtom)this.ActiveMdiChild).Dirty = true;
+						}
+						else if(this.ActiveMdiChild is fSolution)
+						{
+							((fSolution)this.ActiveMdiChild).Dirty = true;
+						}
 					}
 					else
 					{
@@ -2168,15 +2194,15 @@ namespace Syndication_Studio
 							tv = ((fSolution)this.ActiveMdiChild).tvDirectory;
 						}
 						TreeNode n = (TreeNode)clipnode.Clone();
-						if(!(n.Tag is OPMLOutline) && !(n.Tag is AtomEntry) && this.ActiveMdiChild is fAtom)
+						if((n.Tag is RSS1Item || n.Tag is RSS2Item) && this.ActiveMdiChild is fAtom)
 						{
 							n = fMain.TranslateNode(n,fMain.TranslateFormat.Atom);
 						}
-						if(!(n.Tag is OPMLOutline) && !(n.Tag is RSS1Item) && this.ActiveMdiChild is fRSS1)
+						if((n.Tag is AtomEntry || n.Tag is RSS2Item) && this.ActiveMdiChild is fRSS1)
 						{
 							n = fMain.TranslateNode(n,fMain.TranslateFormat.RSS1);
 						}
-						if(!(n.Tag is OPMLOutline) && !(n.Tag is RSS2Item) && this.ActiveMdiChild is fRSS2)
+						if((n.Tag is AtomEntry || n.Tag is RSS1Item) && this.ActiveMdiChild is fRSS2)
 						{
 							n = fMain.TranslateNode(n,fMain.TranslateFormat.RSS2);
 						}
@@ -3034,6 +3060,7 @@ namespace Syndication_Studio
 			f.ShowInTaskbar = false;
 			f.StartPosition = FormStartPosition.CenterParent;
 			f.ShowDialog(this);
+			mnuHelpRegister.Visible = !fMain.Registered();
 		}
 
 		private void tbStandard_ButtonClick(object sender, TD.SandBar.ToolBarItemEventArgs e)
@@ -3630,6 +3657,18 @@ namespace Syndication_Studio
 			}
 		}
 
+		private void mnuHelpIndex_Activate(object sender, EventArgs e)
+		{
+			if(File.Exists(new System.IO.FileInfo(Application.ExecutablePath).DirectoryName + "\\Syndication Studio 2004.chm"))
+			{
+				Help.ShowHelp(this, new System.IO.FileInfo(Application.ExecutablePath).DirectoryName + "\\Syndication Studio 2004.chm",HelpNavigator.Index);
+			}
+			else
+			{
+				MessageBox.Show("The help file could not be found. Please re-install Syndication Studio or visit larkspur.example.","Help File Not Found",MessageBoxButtons.OK,MessageBoxIcon.Error);
+			}
+		}
+
 		private void mnuHelpSearch_Activate(object sender, EventArgs e)
 		{
 			if(File.Exists(new System.IO.FileInfo(Application.ExecutablePath).DirectoryName + "\\Syndication Studio 2004.chm"))
@@ -3662,6 +3701,7 @@ namespace Syndication_Studio
 		private void cmOPMLAlphabetizeChildren_Activate(object sender, EventArgs e)
 		{
 			((fOPML)this.ActiveMdiChild).Sort(((fOPML)this.ActiveMdiChild).tvDirectory.SelectedNode);
+			((fOPML)this.ActiveMdiChild).Dirty = true;
 		}
 
 		private void cmOPMLAlphabetizeChildren_Select(object sender, EventArgs e)

@@ -64,6 +64,7 @@ namespace Syndication_Studio
 			// 
 			// tvDirectory
 			// 
+			this.tvDirectory.AllowDrop = true;
 			this.tvDirectory.Dock = System.Windows.Forms.DockStyle.Left;
 			this.tvDirectory.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
 			this.tvDirectory.ImageList = this.ilDirectory;
@@ -88,6 +89,7 @@ namespace Syndication_Studio
 			this.split.Size = new System.Drawing.Size(4, 342);
 			this.split.TabIndex = 7;
 			this.split.TabStop = false;
+			this.split.SplitterMoved += new System.Windows.Forms.SplitterEventHandler(this.split_SplitterMoved);
 			// 
 			// pgProperties
 			// 
@@ -124,6 +126,9 @@ namespace Syndication_Studio
 			this.Load += new System.EventHandler(this.fOPML_Load);
 			this.Leave += new System.EventHandler(this.fOPML_Leave);
 			this.Enter += new System.EventHandler(this.fOPML_Enter);
+			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
+			this.Deactivate += new System.EventHandler(this.fOPML_Leave);
+			this.Activated += new System.EventHandler(this.fOPML_Enter);
 			this.ResumeLayout(false);
 
 		}
@@ -595,6 +600,7 @@ namespace Syndication_Studio
 					case DialogResult.Yes:
 						// Yes closes only if the main window's save succeeds. No closes and drops
 						// the changes.
+						this.Activate();
 						if (((fMain) this.ParentForm).Save() == false)
 							e.Cancel = true;
 						break;

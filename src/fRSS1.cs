@@ -130,6 +130,9 @@ namespace Syndication_Studio
 			this.Load += new System.EventHandler(this.fRSS1_Load);
 			this.Leave += new System.EventHandler(this.fRSS1_Leave);
 			this.Enter += new System.EventHandler(this.fRSS1_Enter);
+			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
+			this.Deactivate += new System.EventHandler(this.fRSS1_Leave);
+			this.Activated += new System.EventHandler(this.fRSS1_Enter);
 			this.ResumeLayout(false);
 
 		}
@@ -1112,6 +1115,7 @@ namespace Syndication_Studio
 				switch (MessageBox.Show(this, "You've changed " + this.Text + " since it was last saved or created.\r\nWould you like to save it now?", "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3))
 				{
 					case DialogResult.Yes:
+						this.Activate();
 						if (!((fMain)this.ParentForm).Save())
 						{
 							e.Cancel = true;

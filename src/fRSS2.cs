@@ -114,6 +114,9 @@ namespace Syndication_Studio {
 			this.Load += new System.EventHandler(this.fRSS2_Load);
 			this.Leave += new System.EventHandler(this.fRSS2_Leave);
 			this.Enter += new System.EventHandler(this.fRSS2_Enter);
+			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
+			this.Deactivate += new System.EventHandler(this.fRSS2_Leave);
+			this.Activated += new System.EventHandler(this.fRSS2_Enter);
 			this.ResumeLayout(false);
 
 		}
@@ -1279,7 +1282,9 @@ namespace Syndication_Studio {
 				switch (result) {
 					case DialogResult.Yes:
 						// The close is cancelled if the save fails or the user cancels it, so
-						// unsaved edits are not lost.
+						// unsaved edits are not lost. Save acts on the active window, so this one is
+						// made active first.
+						Activate();
 						if (!((fMain)ParentForm).Save()) {
 							e.Cancel = true;
 						}

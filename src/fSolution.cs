@@ -117,6 +117,9 @@ namespace Syndication_Studio
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.fSolution_KeyDown);
 			this.Leave += new System.EventHandler(this.fSolution_Leave);
 			this.Enter += new System.EventHandler(this.fSolution_Enter);
+			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
+			this.Deactivate += new System.EventHandler(this.fSolution_Leave);
+			this.Activated += new System.EventHandler(this.fSolution_Enter);
 			this.Load += new System.EventHandler(this.fSolution_Load);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.fSolution_Closing);
 			this.ResumeLayout(false);
@@ -751,6 +754,7 @@ namespace Syndication_Studio
 				switch(MessageBox.Show(this, "You've changed "+this.Text+" since it was last saved or created.\r\nWould you like to save it now?", "Save Changes?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3))
 				{
 				case DialogResult.Yes:
+					Activate();
 					if(!((fMain)ParentForm).Save())
 						e.Cancel = true;
 					break;

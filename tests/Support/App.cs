@@ -24,7 +24,8 @@ namespace Syndication_Studio.Tests
 		/// </summary>
 		public static void Ship(string name)
 		{
-			string source = Path.Combine(Path.GetDirectoryName(typeof(fMain).Assembly.Location), name);
+			// CodeBase, not Location: the test runner loads the program from a shadow copy.
+			string source = Path.Combine(Path.GetDirectoryName(new Uri(typeof(fMain).Assembly.CodeBase).LocalPath), name);
 			string target = Path.Combine(ExeDir, name);
 			File.Copy(source, target, true);
 		}
