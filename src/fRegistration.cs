@@ -166,11 +166,14 @@ namespace Syndication_Studio
 		#endregion
 
 		/// <summary>
-		/// Stores what was typed, then lets fMain.Registered() judge it. A refused code is reported
-		/// and the dialog stays open, so the user can correct it, continue the trial or cancel.
+		/// Stores what was typed, then lets fMain.Registered() judge it. A refused code is reported,
+		/// the name and code stored before are put back, and the dialog stays open, so the user can
+		/// correct it, continue the trial or cancel.
 		/// </summary>
 		private void cmdRegister_Click(object sender, System.EventArgs e)
 		{
+			string oldName = fMain.GetRegName();
+			string oldCode = fMain.GetRegCode();
 			fMain.SetRegName(txtName.Text);
 			fMain.SetRegCode(txtCode.Text);
 			if(fMain.Registered())
@@ -180,6 +183,8 @@ namespace Syndication_Studio
 			}
 			else
 			{
+				fMain.SetRegName(oldName);
+				fMain.SetRegCode(oldCode);
 				MessageBox.Show("The registration code you entered is not valid for this name.\r\nPlease check the name and the code and try again, or click Continue to go on with the trial.","Invalid Registration Code",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				txtCode.Focus();
 			}

@@ -19,5 +19,14 @@ namespace Syndication_Studio {
 			}
 			base.Dispose(disposing);
 		}
+
+		/// <summary>
+		/// Main refreshes the splash before any message loop runs; under Mono a new window paints
+		/// only once its first expose is handled, so that is handled here.
+		/// </summary>
+		public override void Refresh() {
+			base.Refresh();
+			Application.DoEvents();
+		}
 	}
 }
