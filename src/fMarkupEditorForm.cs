@@ -975,6 +975,7 @@ namespace Syndication_Studio
 
 			if (fMain.settings.EditorMarkupTop != null)
 			{
+				this.StartPosition = FormStartPosition.Manual;
 				this.Top = int.Parse(fMain.settings.EditorMarkupTop);
 			}
 			if (fMain.settings.EditorMarkupLeft != null)
@@ -983,6 +984,7 @@ namespace Syndication_Studio
 			}
 			if (fMain.settings.EditorMarkupWidth != null)
 			{
+				this.AutoScaleMode = AutoScaleMode.None;
 				this.Width = int.Parse(fMain.settings.EditorMarkupWidth);
 			}
 			if (fMain.settings.EditorMarkupHeight != null)
@@ -1017,8 +1019,7 @@ namespace Syndication_Studio
 			fMain.settings.EditorMarkupWidth	= this.Width.ToString();
 			fMain.settings.EditorMarkupHeight	= this.Height.ToString();
 			// The tab is saved by its caption ("Source Code", "WYSIWYG Editor", "Browser
-			// Preview"). The Load handler compares it against "Editor" and "Preview", so a change
-			// to either side has to be matched on the other.
+			// Preview"), which the Load handler compares against.
 			fMain.settings.EditorMarkupTab		= this.tabs.SelectedTab.Text;
 		}
 
@@ -1446,11 +1447,11 @@ namespace Syndication_Studio
 
 			// Any other stored value, including null, keeps the designer default of the source
 			// tab.
-			if (fMain.settings.EditorMarkupTab == "Editor")
+			if (fMain.settings.EditorMarkupTab == "WYSIWYG Editor")
 			{
 				this.tabs.SelectedIndex = 1;
 			}
-			else if (fMain.settings.EditorMarkupTab == "Preview")
+			else if (fMain.settings.EditorMarkupTab == "Browser Preview")
 			{
 				this.tabs.SelectedIndex = 2;
 			}

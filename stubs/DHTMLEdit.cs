@@ -45,12 +45,13 @@ namespace AxDHTMLEDLib
 		}
 
 		/// <summary>
-		/// Gets the whole page, "&lt;HTML&gt;&lt;BODY&gt;" + body + "&lt;/BODY&gt;&lt;/HTML&gt;\r\n".
+		/// Gets the whole page, "&lt;HTML&gt;&lt;BODY&gt;" + body + "&lt;/BODY&gt;&lt;/HTML&gt;\r\n",
+		/// with every line break of the body as "\r\n", as the control writes them.
 		/// Takes a fragment, or a whole page of which the part between the body tags is kept.
 		/// </summary>
 		public string DocumentHTML
 		{
-			get { return "<HTML><BODY>" + box.Text + "</BODY></HTML>\r\n"; }
+			get { return "<HTML><BODY>" + box.Text.Replace("\r\n", "\n").Replace("\n", "\r\n") + "</BODY></HTML>\r\n"; }
 			set
 			{
 				string html = value == null ? "" : value;
@@ -62,6 +63,13 @@ namespace AxDHTMLEDLib
 		public DOMDocument DOM
 		{
 			get { return dom; }
+		}
+
+		// Mono leaves the box at one line when the control was sized on a hidden tab page.
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			PerformLayout();
 		}
 
 		private void box_Click(object sender, EventArgs e)

@@ -42,14 +42,15 @@ namespace Compona.SourceCode
 		}
 
 		/// <summary>
-		/// null is kept as "", as a TextBox does.
+		/// null is kept as "", as a TextBox does. The document is made of lines, so every line
+		/// break comes back as "\r\n".
 		/// </summary>
 		public string Text
 		{
 			get { return text; }
 			set
 			{
-				text = value == null ? "" : value;
+				text = value == null ? "" : value.Replace("\r\n", "\n").Replace("\n", "\r\n");
 				if (Change != null)
 					Change(this, EventArgs.Empty);
 			}
@@ -183,9 +184,10 @@ namespace Compona.Windows.Forms
 				document.Text = box.Text;
 		}
 
+		// A TextBox may hold "\n" line breaks where the document has "\r\n"; the text is the same.
 		private void document_Change(object sender, EventArgs e)
 		{
-			if (box.Text != document.Text)
+			if (box.Text.Replace("\r\n", "\n") != document.Text.Replace("\r\n", "\n"))
 				box.Text = document.Text;
 		}
 	}
