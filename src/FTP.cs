@@ -170,7 +170,9 @@ namespace Syndication_Studio {
 					fFTPBrowseForFolder		browser = new fFTPBrowseForFolder();
 					// The browser is shown and refreshed before Setup connects so progress is
 					// visible; it is hidden again before ShowDialog, which cannot be called on a
-					// form that is already visible.
+					// form that is already visible. Mono's ShowDialog disables every open form, this
+					// one too once it has been shown, so it is enabled again as it comes up.
+					browser.VisibleChanged += delegate { browser.Enabled = true; };
 					browser.Show();
 					browser.Refresh();
 

@@ -92,7 +92,7 @@ namespace Syndication_Studio
 			{
 				// Runs only after every file has been generated, so the upload gets the complete
 				// LocalFiles list.
-				ftp.DoWork("Upload Solution: "+solution.title,"Solution Publisher",solution.ftpserver,solution.ftpport,solution.ftpusername,solution.ftppassword,solution.ftppath);
+				if (!ftp.DoWork("Upload Solution: "+solution.title,"Solution Publisher",solution.ftpserver,solution.ftpport,solution.ftpusername,solution.ftppassword,solution.ftppath)) return "Could not upload \""+solution.title+"\" via FTP.";
 			}
 
 			// Clears the shared instance so the next Publish starts with an empty file list.

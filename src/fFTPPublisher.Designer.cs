@@ -132,6 +132,7 @@ namespace Syndication_Studio
 			// 
 			// pgConfig
 			// 
+			this.pgConfig.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pgConfig.CommandsVisibleIfAvailable = true;
 			this.pgConfig.LargeButtons = false;
 			this.pgConfig.LineColor = System.Drawing.SystemColors.ControlLight;

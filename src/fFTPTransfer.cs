@@ -236,6 +236,8 @@ namespace Syndication_Studio
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.cmdCancel;
+            // Text comes before ClientSize, or Mono sizes the window without its caption.
+            this.Text = "FTP Connection Active";
             this.ClientSize = new System.Drawing.Size(450, 296);
             this.ControlBox = false;
             this.Controls.AddRange(new System.Windows.Forms.Control[] {
@@ -252,7 +254,6 @@ namespace Syndication_Studio
             this.Name = "fFTPTransfer";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "FTP Connection Active";
             this.gbTask.ResumeLayout(false);
             this.gbTaskProgress.ResumeLayout(false);
             this.gbTransferProgress.ResumeLayout(false);
