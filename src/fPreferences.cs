@@ -155,6 +155,10 @@ namespace Syndication_Studio
 
 			fMain.FormatPropertyGrid(pgPreferences);
 			pgPreferences.SelectedObject = table;
+			// Mono scales the grid's inner list once more after laying it out, so it reaches past the
+			// grid and hides the value buttons; a change of size lays it out again.
+			pgPreferences.Height--;
+			pgPreferences.Height++;
 		}
 
 		private void Add(string name, Type type, string category, string description, object defaultValue, Type converterType, object value)

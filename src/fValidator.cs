@@ -100,7 +100,7 @@ namespace Syndication_Studio
 			// the first non-error item, so item 0 is an error whenever any error exists. Error
 			// icons have odd indices and the placeholder uses 0, so this returns true only when no
 			// errors were noted. Warnings alone still return true.
-			return (lvErrors.Items[0].ImageIndex == 0);
+			return (lvErrors.Items[0].ImageIndex % 2 == 0);
 		}
 
 		public void CheckAtom(TreeNode feednode)
