@@ -73,11 +73,6 @@ namespace Syndication_Studio.Tests
 			Application.DoEvents();
 		}
 
-		static void Key(TreeNode node, Keys keys)
-		{
-			App.Call(node.TreeView, "OnKeyUp", new KeyEventArgs(keys));
-		}
-
 		/// <summary>
 		/// Drags node over target (a node, or empty space when null) as WinForms raises it:
 		/// DragEnter and DragOver, then DragDrop if DragOver allowed an effect.
@@ -96,7 +91,7 @@ namespace Syndication_Studio.Tests
 			return e.Effect;
 		}
 
-		static string Text(AtomContentConstruct c)
+		internal static string Text(AtomContentConstruct c)
 		{
 			return Encoding.ASCII.GetString(c.content);
 		}
@@ -153,9 +148,9 @@ namespace Syndication_Studio.Tests
 
 				// RSS 2 into Atom, with Ctrl+C and Ctrl+V in the trees.
 				Select(two, two.tvDirectory.Nodes[0].Nodes[0]);
-				Key(two.tvDirectory.SelectedNode, Keys.Control | Keys.C);
+				DocumentTests.Key(two.tvDirectory, Keys.Control | Keys.C);
 				Select(three, three.tvDirectory.Nodes[0]);
-				Key(three.tvDirectory.SelectedNode, Keys.Control | Keys.V);
+				DocumentTests.Key(three.tvDirectory, Keys.Control | Keys.V);
 				pasted = three.tvDirectory.SelectedNode;
 				AtomEntry entry = (AtomEntry)pasted.Tag;
 				Assert.Equal("Beta", Text(entry.title));
@@ -283,7 +278,7 @@ namespace Syndication_Studio.Tests
 				TreeNode channel = doc.tvDirectory.Nodes[0];
 				Select(doc, channel);
 				seen.AddRange(App.Answering(delegate { App.Click(main, "cmdCut"); }, "OK"));
-				seen.AddRange(App.Answering(delegate { Key(channel, Keys.Control | Keys.C); }, "OK"));
+				seen.AddRange(App.Answering(delegate { DocumentTests.Key(channel.TreeView, Keys.Control | Keys.C); }, "OK"));
 				Assert.Equal(3, seen.Count);
 				Assert.Contains("there must be an active document", seen[0]);
 				Assert.Contains("cannot cut or copy the root item", seen[1]);
@@ -293,7 +288,7 @@ namespace Syndication_Studio.Tests
 
 				TreeNode gamma = channel.Nodes[1];
 				Select(doc, gamma);
-				seen = App.Answering(delegate { Key(gamma, Keys.Delete); }, "No");
+				seen = App.Answering(delegate { DocumentTests.Key(gamma.TreeView, Keys.Delete); }, "No");
 				Assert.Contains("Are you sure you want to remove \"Gamma\"?", seen[0]);
 				Assert.Same(channel, gamma.Parent);
 				Assert.False(doc.Dirty);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using Syndication_Studio;
 using Xunit;
@@ -30,11 +29,6 @@ namespace Syndication_Studio.Tests
 			};
 		}
 
-		static string Text(AtomContentConstruct c)
-		{
-			return Encoding.ASCII.GetString(c.content);
-		}
-
 		[Fact]
 		public void WizardCopiesAnRss2FeedIntoANewAtomDocument()
 		{
@@ -51,16 +45,16 @@ namespace Syndication_Studio.Tests
 				TreeNode feed = atom.tvDirectory.Nodes[0];
 				AtomFeed af = (AtomFeed)feed.Tag;
 				Assert.Equal("Two", feed.Text);
-				Assert.Equal("Two", Text(af.title));
+				Assert.Equal("Two", ClipboardTests.Text(af.title));
 				Assert.Equal("http://two.example/", af.link);
-				Assert.Equal("second", Text(af.tagline));
+				Assert.Equal("second", ClipboardTests.Text(af.tagline));
 				// With no channel date, the feed takes its newest entry's date.
 				Assert.Equal(SpecRFC822.GetDateTime("Sat, 07 Sep 2002 09:00:00 GMT"), af.DateModified);
 				Assert.Equal(2, feed.Nodes.Count);
 				AtomEntry beta = (AtomEntry)feed.Nodes[0].Tag;
 				Assert.Equal("urn:b", beta.id);
-				Assert.Equal("B body", Text((AtomContentConstruct)feed.Nodes[0].Nodes[0].Tag));
-				Assert.Equal("Gamma", Text(((AtomEntry)feed.Nodes[1].Tag).title));
+				Assert.Equal("B body", ClipboardTests.Text((AtomContentConstruct)feed.Nodes[0].Nodes[0].Tag));
+				Assert.Equal("Gamma", ClipboardTests.Text(((AtomEntry)feed.Nodes[1].Tag).title));
 
 				Assert.Null(fMain.clipnode);
 				Assert.DoesNotContain(App.OpenForms(), f => f is fProgress);
