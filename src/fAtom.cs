@@ -112,9 +112,9 @@ namespace Syndication_Studio
 			this.Load += new System.EventHandler(this.fAtom_Load);
 			this.Leave += new System.EventHandler(this.fAtom_Leave);
 			this.Enter += new System.EventHandler(this.fAtom_Enter);
-			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
-			this.Deactivate += new System.EventHandler(this.fAtom_Leave);
-			this.Activated += new System.EventHandler(this.fAtom_Enter);
+			// Mono raises neither Enter nor Leave for an MDI child (fMain.DocumentEntered).
+			this.LostFocus += delegate { fMain.DocumentEntered(new System.EventHandler(this.fAtom_Enter), new System.EventHandler(this.fAtom_Leave)); };
+			this.Closed += new System.EventHandler(this.fAtom_Leave);
 			this.ResumeLayout(false);
 
 		}

@@ -196,6 +196,7 @@ namespace Syndication_Studio
 		public static fSplash splash;
 		public static Settings settings;
 		public static UpdateInfo updateinfo;
+		static EventHandler documentLeave;
 
 		public fMain()
 		{
@@ -521,6 +522,22 @@ namespace Syndication_Studio
 			p.StartInfo.UseShellExecute = true;
 			p.StartInfo.RedirectStandardOutput = false;
 			p.Start();
+		}
+
+		/// <summary>
+		/// Switches the main window's document commands over to a document window. Mono raises
+		/// Activated and Deactivate for an MDI child only now and then, but a child switched to is
+		/// always handed the focus, which it passes on to its active control; its LostFocus then
+		/// calls this with its Enter and Leave handlers. The window entered before leaves first.
+		/// </summary>
+		public static void DocumentEntered(EventHandler enter, EventHandler leave)
+		{
+			if(documentLeave!=null)
+			{
+				documentLeave(null, EventArgs.Empty);
+			}
+			documentLeave = leave;
+			enter(null, EventArgs.Empty);
 		}
 
 		public static void stat(string text)

@@ -117,9 +117,9 @@ namespace Syndication_Studio
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.fSolution_KeyDown);
 			this.Leave += new System.EventHandler(this.fSolution_Leave);
 			this.Enter += new System.EventHandler(this.fSolution_Enter);
-			// Mono raises Activated and Deactivate for an MDI child, never Enter and Leave.
-			this.Deactivate += new System.EventHandler(this.fSolution_Leave);
-			this.Activated += new System.EventHandler(this.fSolution_Enter);
+			// Mono raises neither Enter nor Leave for an MDI child (fMain.DocumentEntered).
+			this.LostFocus += delegate { fMain.DocumentEntered(new System.EventHandler(this.fSolution_Enter), new System.EventHandler(this.fSolution_Leave)); };
+			this.Closed += new System.EventHandler(this.fSolution_Leave);
 			this.Load += new System.EventHandler(this.fSolution_Load);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.fSolution_Closing);
 			this.ResumeLayout(false);

@@ -277,6 +277,35 @@ namespace Syndication_Studio.Tests
 		}
 
 		[Fact]
+		public void SwitchingOrClosingDocumentsBringsTheCommandsOfTheOneNowActive()
+		{
+			fMain wnd = App.Start();
+			wnd.NewRSS2();
+			wnd.NewOPML();
+			wnd.NewAtom();
+			// Ctrl+Tab switches as a click on a title bar does: to a document already holding the focus.
+			object[] ctrlTab = { new Message(), Keys.Control | Keys.Tab };
+			MethodInfo key = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+			key.Invoke(wnd.ActiveMdiChild, ctrlTab);
+			Assert.IsType<fOPML>(wnd.ActiveMdiChild);
+			Assert.True(wnd.mnuFileSave.Enabled);
+			Assert.False(wnd.mnuInsertNewContent.Enabled);
+			Assert.False(wnd.mnuToolsSpecificationValidator.Enabled);
+			key.Invoke(wnd.ActiveMdiChild, ctrlTab);
+			Assert.IsType<fRSS2>(wnd.ActiveMdiChild);
+			Assert.True(wnd.mnuInsertNewCategory.Enabled);
+			Assert.True(wnd.mnuToolsSpecificationValidator.Enabled);
+
+			App.Click(wnd, "mnuFileClose");
+			Assert.IsType<fAtom>(wnd.ActiveMdiChild);
+			Assert.True(wnd.mnuInsertNewContent.Enabled);
+			Assert.False(wnd.mnuInsertNewCategory.Enabled);
+			App.Click(wnd, "mnuFileCloseAll");
+			Assert.False(wnd.mnuFileSave.Enabled);
+			Assert.False(wnd.mnuToolsSpecificationValidator.Enabled);
+		}
+
+		[Fact]
 		public void InterfaceStylePicksItsRendererAndAnUnknownOneKeepsTheLast()
 		{
 			fMain wnd = App.Start();
