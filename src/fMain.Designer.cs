@@ -602,6 +602,7 @@ namespace Syndication_Studio
 				this.mnuWindowCascade,
 				this.mnuWindowTileHorizontal,
 				this.mnuTileVertical});
+			this.mnuWindow.MdiList = true;
 			this.mnuWindow.Text = "&Window";
 			this.mnuWindow.BeforePopup += new TD.SandBar.MenuPopupEventHandler(this.mnuWindow_BeforePopup);
 			// 

@@ -237,6 +237,8 @@ namespace TD.SandBar
 	/// <summary>A top menu on a MenuBar.</summary>
 	public class MenuBarItem : ToolbarItemBase
 	{
+		private List<ToolStripItem> windows = new List<ToolStripItem>();
+
 		public event MenuPopupEventHandler BeforePopup;
 
 		public MenuBarItem() : base(new ToolStripMenuItem())
@@ -246,8 +248,29 @@ namespace TD.SandBar
 			menu.DropDownClosed += new EventHandler(Closed);
 		}
 
+		/// <summary>Whether the menu ends with the titles of its form's MDI children, the active one checked: picking one activates it.</summary>
+		public bool MdiList { get; set; }
+
 		private void Popup(object sender, EventArgs e)
 		{
+			if (MdiList)
+			{
+				foreach (ToolStripItem window in windows)
+					Menu.Items.Remove(window);
+				windows.Clear();
+				Form form = Bar.FindForm();
+				foreach (Form child in form.MdiChildren)
+				{
+					Form window = child;
+					ToolStripMenuItem entry = new ToolStripMenuItem("&" + (windows.Count + 1) + " " + child.Text);
+					entry.Checked = child == form.ActiveMdiChild;
+					entry.Click += delegate { window.Activate(); };
+					windows.Add(entry);
+				}
+				if (windows.Count > 0)
+					windows.Insert(0, new ToolStripSeparator());
+				Menu.Items.AddRange(windows.ToArray());
+			}
 			if (BeforePopup != null)
 				BeforePopup(this, new MenuPopupEventArgs());
 		}

@@ -274,6 +274,27 @@ namespace Syndication_Studio.Tests
 			Assert.Equal(3, new HashSet<int>(Array.ConvertAll(docs, d => d.Left)).Count);
 			Assert.Equal(3, new HashSet<int>(Array.ConvertAll(docs, d => d.Top)).Count);
 			Assert.All(docs, d => Assert.Equal(d.Left - docs[0].Left, d.Top - docs[0].Top));
+
+			// The menu ends with the documents by title, the active one checked; picking one activates it.
+			ToolStripMenuItem window = App.Field<ToolStripMenuItem>(App.Field<object>(wnd, "mnuWindow"), "item");
+			for (int open = 0; open < 2; open++)
+			{
+				window.ShowDropDown();
+				ToolStripItemCollection items = window.DropDownItems;
+				Assert.Equal(10, items.Count);
+				for (int i = 0; i < docs.Length; i++)
+				{
+					ToolStripMenuItem listed = (ToolStripMenuItem)items[items.Count - docs.Length + i];
+					Assert.Equal("&" + (i + 1) + " " + docs[i].Text, listed.Text);
+					Assert.Equal(docs[i] == wnd.ActiveMdiChild, listed.Checked);
+				}
+				window.HideDropDown();
+			}
+			Assert.IsType<fAtom>(wnd.ActiveMdiChild);
+			window.DropDownItems[7].PerformClick();
+			Assert.IsType<fRSS2>(wnd.ActiveMdiChild);
+			Assert.True(wnd.mnuInsertNewCategory.Enabled);
+			Assert.False(wnd.mnuInsertNewContent.Enabled);
 		}
 
 		[Fact]
