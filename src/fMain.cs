@@ -274,7 +274,11 @@ namespace Syndication_Studio
 			if(!Registered())
 			{
 				fRegistration f = new fRegistration();
-				if(f.ShowDialog() == DialogResult.Cancel)
+				DialogResult result = f.ShowDialog();
+				// A modal dialog is disposed once it closes, not left to Mono's finalizer thread,
+				// where taking it and the message box it owns apart can end the program.
+				f.Dispose();
+				if(result == DialogResult.Cancel)
 				{
 					return;
 				}
@@ -503,7 +507,9 @@ namespace Syndication_Studio
 			}
 			fUnhandledException f = new fUnhandledException();
 			f.SetDebugInfo(e.Exception);
-			if(f.ShowDialog()==DialogResult.Abort)
+			DialogResult result = f.ShowDialog();
+			f.Dispose();
+			if(result==DialogResult.Abort)
 			{
 				Application.Exit();
 			}
@@ -3077,6 +3083,7 @@ namespace Syndication_Studio
 			f.ShowInTaskbar = false;
 			f.StartPosition = FormStartPosition.CenterParent;
 			f.ShowDialog(this);
+			f.Dispose();
 			mnuHelpRegister.Visible = !fMain.Registered();
 		}
 

@@ -47,8 +47,14 @@ namespace Syndication_Studio.Tests
 			MethodInfo main = typeof(fMain).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
 			try
 			{
-				List<string> seen = App.Answering(() => main.Invoke(null, new object[] { new string[0] }), "Cancel");
+				Form registration = null;
+				List<string> seen = App.Answering(() => main.Invoke(null, new object[] { new string[0] }), (Action<Form>)delegate(Form f)
+				{
+					registration = f;
+					App.FindButton(f, "Cancel").PerformClick();
+				});
 				Assert.StartsWith("Registration", seen[0]);
+				Assert.True(registration.IsDisposed);
 				Assert.Null(fMain.wnd);
 				Assert.Null(fMain.splash);
 				Assert.NotNull(fMain.GetTime());
@@ -90,8 +96,10 @@ namespace Syndication_Studio.Tests
 				TD.SandBar.MenuButtonItem register = App.Field<TD.SandBar.MenuButtonItem>(wnd, "mnuHelpRegister");
 				Assert.True(register.Visible);
 
+				Form registration = null;
 				List<string> seen = App.Answering(() => App.Click(wnd, "mnuHelpRegister"), (Action<Form>)delegate(Form f)
 				{
+					registration = f;
 					App.Field<TextBox>(f, "txtName").Text = "Someone";
 					App.Field<TextBox>(f, "txtCode").Text = "SS2K4-WRONG";
 					App.FindButton(f, "Register").PerformClick();
@@ -99,6 +107,7 @@ namespace Syndication_Studio.Tests
 				Assert.StartsWith("Registration", seen[0]);
 				Assert.Contains("Invalid Registration Code", seen[1]);
 				Assert.Equal(3, seen.Count);
+				Assert.True(registration.IsDisposed);
 				Assert.Equal("Earlier Name", fMain.GetRegName());
 				Assert.Equal("earlier-code", fMain.GetRegCode());
 				Assert.True(register.Visible);
@@ -198,8 +207,10 @@ namespace Syndication_Studio.Tests
 			fMain wnd = App.Start();
 			Exception ex = Thrown();
 			string report = null;
+			Form dialog = null;
 			List<string> seen = App.Answering(() => fMain.ThreadException(wnd, new ThreadExceptionEventArgs(ex)), (Action<Form>)delegate(Form f)
 			{
+				dialog = f;
 				report = App.Field<TextBox>(f, "txtDebugInfo").Text;
 				App.FindButton(f, "Copy").PerformClick();
 				App.FindButton(f, "Continue").PerformClick();
@@ -209,6 +220,7 @@ namespace Syndication_Studio.Tests
 			Assert.Contains("Error Source: " + ex.Source, report);
 			Assert.Contains("Thrown", report);
 			Assert.Equal(report, Clipboard.GetText());
+			Assert.True(dialog.IsDisposed);
 			Assert.True(wnd.Visible);
 		}
 
