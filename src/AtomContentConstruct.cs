@@ -18,7 +18,7 @@ namespace Syndication_Studio
 		/// </summary>
 		public string type, mode;
 		/// <summary>
-		/// Starts empty rather than null, so the converter's ASCII decode always has an array to
+		/// Starts empty rather than null, so the converter's UTF-8 decode always has an array to
 		/// read.
 		/// </summary>
 		public byte[] content = new byte[0];
@@ -72,9 +72,7 @@ namespace Syndication_Studio
 				// through the editor.
 				if (((AtomContentConstruct) value).mode == "base64") return "(Encoded File Data; click . . . to edit)";
 
-				// ASCII decoding turns any byte above 127 into '?', so non-ASCII content does not
-				// display as stored.
-				string contentAsString = new ASCIIEncoding().GetString(((AtomContentConstruct) value).content);
+				string contentAsString = new UTF8Encoding().GetString(((AtomContentConstruct) value).content);
 				return contentAsString;
 			}
 			else return base.ConvertTo(context, culture, value, destinationType);
@@ -86,13 +84,13 @@ namespace Syndication_Studio
 		}
 
 		/// <summary>
-		/// Typing into the grid replaces the whole construct: content is re-encoded as ASCII and
+		/// Typing into the grid replaces the whole construct: content is re-encoded as UTF-8 and
 		/// type is cleared.
 		/// </summary>
 		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) {
 			AtomContentConstruct returnValue = new AtomContentConstruct();
 
-			returnValue.content = new ASCIIEncoding().GetBytes((string) value);
+			returnValue.content = new UTF8Encoding().GetBytes((string) value);
 			returnValue.type = null;
 
 			// If removing the markup characters < > & " ' changes the string, the text holds

@@ -32,7 +32,7 @@ namespace Syndication_Studio {
 					fContentEditorForm f = new fContentEditorForm();
 					f.content = c;
 					if (context.Instance is AtomEntry) {
-						f.entryname = new ASCIIEncoding().GetString(((AtomEntry)context.Instance).title.content);
+						f.entryname = new UTF8Encoding().GetString(((AtomEntry)context.Instance).title.content);
 					}
 					if (f.ShowDialog() == DialogResult.OK) {
 						value = c;

@@ -25,7 +25,7 @@ namespace Syndication_Studio {
 				// if edSvc isn't null then we're cool
 				if (edSvc != null) {
 
-					ASCIIEncoding a = new ASCIIEncoding();
+					UTF8Encoding a = new UTF8Encoding();
 					bool construct = context.PropertyDescriptor.PropertyType == typeof(AtomContentConstruct);
 
 					fMarkupEditorForm f = new fMarkupEditorForm();

@@ -237,7 +237,7 @@ namespace Syndication_Studio
 			if(((AtomContentConstruct)tvDirectory.SelectedNode.Tag).type == "text/html") {
 				fMarkupEditorForm f = new fMarkupEditorForm();
 				f.SetupDocuments();
-				ASCIIEncoding a = new ASCIIEncoding();
+				UTF8Encoding a = new UTF8Encoding();
 				f.Source = a.GetString(((AtomContentConstruct)tvDirectory.SelectedNode.Tag).content);
 				f.txtSource.Text = f.Source;
 				f.txtSource.Caret.SetPos(new Compona.SourceCode.TextPoint(0, 0));
@@ -509,11 +509,11 @@ namespace Syndication_Studio
 		/// <summary>
 		/// The mode decides how the stored bytes come out: "escaped" is written as text and escaped
 		/// by the writer, "base64" is encoded, and any other mode is written raw as markup. The
-		/// bytes are decoded as ASCII in every branch.
+		/// bytes are decoded as UTF-8 in every branch.
 		/// </summary>
 		private void WriteConstruct(XmlTextWriter writer, string name, AtomContentConstruct content, int depth)
 		{
-			ASCIIEncoding enc = new ASCIIEncoding();
+			UTF8Encoding enc = new UTF8Encoding();
 			
 			for(int i = 0; i<depth; i++)
 				writer.WriteWhitespace("  ");
@@ -527,7 +527,7 @@ namespace Syndication_Studio
 				writer.WriteAttributeString("mode", content.mode);
 			
 			if(content.mode == "escaped")
-				writer.WriteString(new ASCIIEncoding().GetString(content.content));
+				writer.WriteString(new UTF8Encoding().GetString(content.content));
 			else if(content.mode == "base64")
 				writer.WriteBase64(content.content, 0, content.content.Length);
 			else {
@@ -860,7 +860,7 @@ namespace Syndication_Studio
 						tvDirectory.SelectedNode.Text = "[Untitled Feed]";
 						tvDirectory.SelectedNode.ForeColor = SystemColors.AppWorkspace;
 					} else {
-						tvDirectory.SelectedNode.Text = new ASCIIEncoding().GetString(((AtomContentConstruct)e.ChangedItem.Value).content);
+						tvDirectory.SelectedNode.Text = new UTF8Encoding().GetString(((AtomContentConstruct)e.ChangedItem.Value).content);
 						tvDirectory.SelectedNode.ForeColor = tvDirectory.ForeColor;
 					}
 				}
@@ -870,7 +870,7 @@ namespace Syndication_Studio
 						tvDirectory.SelectedNode.Text = "[Untitled Entry]";
 						tvDirectory.SelectedNode.ForeColor = SystemColors.AppWorkspace;
 					} else {
-						tvDirectory.SelectedNode.Text = new ASCIIEncoding().GetString(((AtomContentConstruct)e.ChangedItem.Value).content);
+						tvDirectory.SelectedNode.Text = new UTF8Encoding().GetString(((AtomContentConstruct)e.ChangedItem.Value).content);
 						tvDirectory.SelectedNode.ForeColor = tvDirectory.ForeColor;
 					}
 				}

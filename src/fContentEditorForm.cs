@@ -258,7 +258,7 @@ namespace Syndication_Studio
 
 		/// <summary>
 		/// Base 64 content is raw bytes and is not edited as text: the box shows a placeholder.
-		/// Switching between Base 64 and a text mode carries the content over as ASCII, as the
+		/// Switching between Base 64 and a text mode carries the content over as UTF-8, as the
 		/// converter does.
 		/// </summary>
 		private void cmbMode_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -267,14 +267,14 @@ namespace Syndication_Studio
 			{
 				if(!txtContent.ReadOnly)
 				{
-					data = new ASCIIEncoding().GetBytes(txtContent.Text);
+					data = new UTF8Encoding().GetBytes(txtContent.Text);
 				}
 				ShowFileData();
 			}
 			else if(txtContent.ReadOnly)
 			{
 				txtContent.ReadOnly = false;
-				txtContent.Text = new ASCIIEncoding().GetString(data);
+				txtContent.Text = new UTF8Encoding().GetString(data);
 			}
 		}
 
@@ -304,7 +304,7 @@ namespace Syndication_Studio
 			}
 			else
 			{
-				content.content = new ASCIIEncoding().GetBytes(txtContent.Text);
+				content.content = new UTF8Encoding().GetBytes(txtContent.Text);
 			}
 		}
 	}

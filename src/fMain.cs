@@ -588,7 +588,7 @@ namespace Syndication_Studio
 
 		public static TreeNode TranslateNode(TreeNode source, TranslateFormat format)
 		{
-			System.Text.ASCIIEncoding e = new System.Text.ASCIIEncoding();
+			System.Text.UTF8Encoding e = new System.Text.UTF8Encoding();
 			TreeNode n;
 			switch(format)
 			{
@@ -2787,7 +2787,7 @@ namespace Syndication_Studio
 					{
 						dest = ((fRSS2)this.ActiveMdiChild).tvDirectory.Nodes[0];
 					}
-					System.Text.ASCIIEncoding enc = new System.Text.ASCIIEncoding();
+					System.Text.UTF8Encoding enc = new System.Text.UTF8Encoding();
 					if(src.Tag is AtomFeed)
 					{
 						AtomFeed iaf = (AtomFeed)src.Tag;

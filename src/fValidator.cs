@@ -537,8 +537,8 @@ namespace Syndication_Studio
 			{
 				return "";
 			}
-			// Content bytes are decoded as ASCII for display only. Bytes above 127 become '?'.
-			return ASCII.GetString(item.content);
+			// Content bytes are decoded as UTF-8 for display only.
+			return new UTF8Encoding().GetString(item.content);
 		}
 
 		public string GetTitle(AtomEntry entry)

@@ -210,13 +210,14 @@ namespace Syndication_Studio.Tests
 				{
 					App.Click(main, "mnuFileNew" + Kinds[i]);
 					Form f = main.ActiveMdiChild;
-					Type(Item(Grid(f), "Title"), "Kind " + i);
+					Type(Item(Grid(f), "Title"), "Kïnd " + i);
 					// An unsaved document's Save (here the toolbar's) asks for a name as Save As does.
 					App.Answering(() => App.Click(main, i % 2 == 0 ? "mnuFileSaveAs" : "cmdSave"), FileDialog(Path.Combine(dir, "doc" + i)));
 					string file = Path.Combine(dir, "doc" + i + Extensions[i]);
 					XmlDocument xml = new XmlDocument();
 					xml.Load(file);
 					Assert.Equal(Roots[i], xml.DocumentElement.Name);
+					Assert.Contains(">Kïnd " + i + "<", File.ReadAllText(file));
 					Assert.Equal(Prefixes[i] + "doc" + i + Extensions[i], f.Text);
 					Assert.Equal(file, FileName(f));
 					Assert.False(Dirty(f));
