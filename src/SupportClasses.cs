@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 
 namespace Syndication_Studio
@@ -276,7 +277,7 @@ namespace Syndication_Studio
     public static string[] tags=
                                  {null,
                                    "af",
-                                   "sq ",
+                                   "sq",
                                    "eu",
                                    "be",
                                    "bg",
@@ -302,7 +303,7 @@ namespace Syndication_Studio
                                    "en-gb",
                                    "en-us",
                                    "en-zw",
-                                   " et",
+                                   "et",
                                    "fo",
                                    "fi",
                                    "fr",
@@ -419,7 +420,7 @@ namespace Syndication_Studio
       }
       // "zz" gives the signed two-digit hour offset and the "00" after it is copied as is. For
       // example, UTC+10 is written as "+1000" and UTC-5 as "-0500".
-      return date.ToString("ddd, dd MMM yyyy HH:mm:ss zz00");
+      return date.ToString("ddd, dd MMM yyyy HH:mm:ss zz00",CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// Throws a plain System.Exception when no pattern matches, so callers must catch it. Null and
@@ -453,166 +454,166 @@ namespace Syndication_Studio
       value=value.Replace("PDT","-0700");
       // The patterns are tried in a fixed order and the first one that parses wins. Forms with the
       // weekday come before forms without it, four-digit years before two-digit years, and seconds
-      // before minutes-only. The offset forms are tried in the order zzz, zz, zz00, z. The null
-      // provider means the current culture supplies the day and month names the text must match.
+      // before minutes-only. The offset forms are tried in the order zzz, zz, zz00, z. The day and
+      // month names are the invariant culture's English ones, whatever the current culture.
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss zzz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss zzz",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm zzz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm zzz",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss zzz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss zzz",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm zzz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm zzz",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm zzz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss zz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss zz",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm zz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm zz",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss zz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss zz",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm zz",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm zz",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm zz",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss zz00",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss zz00",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm zz00",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm zz00",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss zz00",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss zz00",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm zz00",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm zz00",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm zz00",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss z",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm:ss z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss z",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm:ss z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm z",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yyyy HH:mm z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm z",null);
+        return DateTime.ParseExact(value,"dd MMM yyyy HH:mm z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss z",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm:ss z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss z",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm:ss z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm z",null);
+        return DateTime.ParseExact(value,"ddd, dd MMM yy HH:mm z",CultureInfo.InvariantCulture);
       }
       catch{}
       try
       {
-        return DateTime.ParseExact(value,"dd MMM yy HH:mm z",null);
+        return DateTime.ParseExact(value,"dd MMM yy HH:mm z",CultureInfo.InvariantCulture);
       }
       catch{}
       // Reached only after every pattern above has failed.
@@ -650,11 +651,11 @@ namespace Syndication_Studio
         if(relaxtimezone)
         {
           // MS .NET doesn't really like this... but if Atom and Echo can do it, so can we.
-          return date.ToString("yyyy-MM-ddTHH:mm:ss"); // hard spec says ISO 8601.
+          return date.ToString("yyyy-MM-ddTHH:mm:ss",CultureInfo.InvariantCulture); // hard spec says ISO 8601.
         }
         else
         {
-          return date.ToString("yyyy-MM-ddTHH:mm:sszzz"); // hard spec says ISO 8601.
+          return date.ToString("yyyy-MM-ddTHH:mm:sszzz",CultureInfo.InvariantCulture); // hard spec says ISO 8601.
         }
       }
       else
@@ -662,11 +663,11 @@ namespace Syndication_Studio
         if(relaxtimezone)
         {
           // MS .NET doesn't really like this... but if Atom and Echo can do it, so can we.
-          return date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss"); // hard spec says ISO 8601.
+          return date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss",CultureInfo.InvariantCulture); // hard spec says ISO 8601.
         }
         else
         {
-          return date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"); // hard spec says ISO 8601.
+          return date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ",CultureInfo.InvariantCulture); // hard spec says ISO 8601.
         }
       }
     }
@@ -694,7 +695,7 @@ namespace Syndication_Studio
       value=value.Replace("Z","+00:00"); // not specifically supported by .NET.
       try
       {
-        return DateTime.ParseExact(value,"yyyy-MM-ddTHH:mm:sszzz",null);
+        return DateTime.ParseExact(value,"yyyy-MM-ddTHH:mm:sszzz",CultureInfo.InvariantCulture);
       }
       catch{}
 
@@ -705,7 +706,7 @@ namespace Syndication_Studio
         {
           // Text with no offset parses with an unspecified kind, and ToLocalTime treats that as
           // UTC. At UTC+10, for example, 12:00 comes back as 22:00.
-          return DateTime.ParseExact(value,"yyyy-MM-ddTHH:mm:ss",null).ToLocalTime();
+          return DateTime.ParseExact(value,"yyyy-MM-ddTHH:mm:ss",CultureInfo.InvariantCulture).ToLocalTime();
         }
         catch{}
       }

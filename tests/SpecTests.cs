@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using Syndication_Studio;
 using Xunit;
 
@@ -16,6 +18,27 @@ namespace Syndication_Studio.Tests
 			string text = SpecRFC822.GetString(date);
 			Assert.Matches(@"^\w{3}, 05 Mar 2004 14:30:15 [+-]\d{4}$", text);
 			Assert.Equal(date, SpecRFC822.GetDateTime(text));
+		}
+
+		[Fact]
+		public void DatesAreWrittenAndReadTheSameWhateverTheCulture()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("fi-FI");
+			try
+			{
+				DateTime date = new DateTime(2004, 3, 5, 14, 30, 15, DateTimeKind.Local);
+				string text = SpecRFC822.GetString(date);
+				Assert.Matches(@"^Fri, 05 Mar 2004 14:30:15 [+-]\d{4}$", text);
+				Assert.Equal(date, SpecRFC822.GetDateTime(text));
+				text = SpecW3CDateTime.GetString(date);
+				Assert.Matches(@"^2004-03-05T14:30:15[+-]\d\d:\d\d$", text);
+				Assert.Equal(date, SpecW3CDateTime.GetDateTime(text));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -72,6 +95,8 @@ namespace Syndication_Studio.Tests
 			Assert.Equal(id, SpecNSLangTags.GetIDFromTag("en-gb"));
 			Assert.Equal(0, SpecNSLangTags.GetIDFromName("Klingon"));
 			Assert.Equal(0, SpecNSLangTags.GetIDFromTag("EN-GB"));
+			Assert.Equal(SpecNSLangTags.GetIDFromName("Albanian"), SpecNSLangTags.GetIDFromTag("sq"));
+			Assert.Equal(SpecNSLangTags.GetIDFromName("Estonian"), SpecNSLangTags.GetIDFromTag("et"));
 			Assert.Equal("None Specified", SpecNSLangTags.names[SpecNSLangTags.GetIDFromTag(null)]);
 		}
 	}
