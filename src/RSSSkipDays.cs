@@ -12,7 +12,7 @@ namespace Syndication_Studio {
 	/// A structure to hold the which days of the week to
 	/// skip.
 	/// </summary>
-	[ TypeConverter(typeof(RSS2SkipDaysConverter)), DefaultValue("Sunday") ]
+	[ TypeConverter(typeof(RSS2SkipDaysConverter)), DefaultProperty("Sunday") ]
 	public class RSS2SkipDays {
 
 		/// <summary>

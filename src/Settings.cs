@@ -121,9 +121,8 @@ namespace Syndication_Studio
 		public System.Drawing.Color EditHelpTextColor = System.Drawing.SystemColors.WindowText;
 
 		/// <summary>
-		/// This string stands in for the XmlIgnore colour field when saving. Only known colour
-		/// names turn back into the same colour, because FromName gives an all-zero ARGB for any
-		/// other name.
+		/// This string stands in for the XmlIgnore colour field when saving. Known colours save
+		/// their name and any other colour its ARGB value in hex, as Color.Name gives them.
 		/// </summary>
 		public string ForegroundColor
 		{
@@ -137,7 +136,7 @@ namespace Syndication_Studio
 				// the current colour unchanged.
 				if (System.Drawing.Color.FromName(value) != System.Drawing.Color.FromName("ff0080ff"))
 				{
-					this.EditForegroundColor = System.Drawing.Color.FromName(value);
+					this.EditForegroundColor = ColorFromName(value);
 				}
 			}
 		}
@@ -151,7 +150,7 @@ namespace Syndication_Studio
 			{
 				if (System.Drawing.Color.FromName(value) != System.Drawing.Color.FromName("ff0080ff"))
 				{					
-					this.EditBackgroundColor = System.Drawing.Color.FromName(value);
+					this.EditBackgroundColor = ColorFromName(value);
 				}
 			}
 		}
@@ -165,7 +164,7 @@ namespace Syndication_Studio
 			{
 				if (System.Drawing.Color.FromName(value) != System.Drawing.Color.FromName("ff0080ff"))
 				{
-					this.EditLineColor = System.Drawing.Color.FromName(value);
+					this.EditLineColor = ColorFromName(value);
 				}
 			}
 		}
@@ -179,7 +178,7 @@ namespace Syndication_Studio
 			{
 				if (System.Drawing.Color.FromName(value) != System.Drawing.Color.FromName("ff0080ff"))
 				{
-					this.EditHelpColor = System.Drawing.Color.FromName(value);
+					this.EditHelpColor = ColorFromName(value);
 				}
 			}
 		}
@@ -193,12 +192,22 @@ namespace Syndication_Studio
 			{
 				if (System.Drawing.Color.FromName(value) != System.Drawing.Color.FromName("ff0080ff"))
 				{
-					this.EditHelpTextColor = System.Drawing.Color.FromName(value);
+					this.EditHelpTextColor = ColorFromName(value);
 				}
 			}
 		}
 		public bool AutoMaximize = true;
 		public bool InsertAhead = true;
+
+		/// <summary>
+		/// Turns a saved colour name back into its colour: a known name, or else an ARGB hex value
+		/// such as "ff0080c8".
+		/// </summary>
+		private static System.Drawing.Color ColorFromName(string name)
+		{
+			System.Drawing.Color color = System.Drawing.Color.FromName(name);
+			return color.IsKnownColor ? color : System.Drawing.Color.FromArgb(int.Parse(name, System.Globalization.NumberStyles.HexNumber));
+		}
 
 
 		/// <summary>
@@ -222,8 +231,14 @@ namespace Syndication_Studio
 			// the executable, so that folder must be writable.
 			System.IO.FileStream stream = new System.IO.FileStream(new FileInfo(System.Windows.Forms.Application.ExecutablePath).DirectoryName + @"\settings.xml", FileMode.Create);
 
-			serializer.Serialize(stream, this, namespaces);
-			stream.Close();
+			try
+			{
+				serializer.Serialize(stream, this, namespaces);
+			}
+			finally
+			{
+				stream.Close();
+			}
 		}
 
 		/// <summary>
@@ -240,8 +255,14 @@ namespace Syndication_Studio
 				System.IO.FileStream stream = new System.IO.FileStream(f, FileMode.Open);
 				// Errors here are not caught, so an unreadable settings.xml throws out of Load
 				// instead of falling back to defaults.
-				settings = (Settings)serializer.Deserialize(stream);
-				stream.Close();
+				try
+				{
+					settings = (Settings)serializer.Deserialize(stream);
+				}
+				finally
+				{
+					stream.Close();
+				}
 			}
 			else
 			{
@@ -259,7 +280,14 @@ namespace Syndication_Studio
 				reader.XmlResolver = null;
 
 				XmlDocument doc = new XmlDocument();
-				doc.Load(reader);
+				try
+				{
+					doc.Load(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
 
 				// Only a root element named tips is read. Any other root leaves Tips empty.
 				XmlNode treeChildren = doc["tips"];
@@ -272,8 +300,6 @@ namespace Syndication_Studio
 						settings.Tips.Add(subNode.InnerXml);
 					}
 				}
-				
-				reader.Close();
 			}
 
 			return settings;

@@ -73,20 +73,25 @@ namespace Syndication_Studio
 		public static UpdateInfo Load(string file)
 		{
 			UpdateInfo info;
+			System.Xml.XmlTextReader reader = null;
 			// Any failure, whether a missing file, malformed XML or a different root element,
 			// yields an empty UpdateInfo, so callers see no version history rather than an error.
 			try
 			{
-				System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(file);
+				reader = new System.Xml.XmlTextReader(file);
 				// A null resolver stops DTDs and external entities from being fetched while
 				// reading.
 				reader.XmlResolver = null;
 				info = (UpdateInfo)serializer.Deserialize(reader);
-				reader.Close();
 			}
 			catch 
 			{
 				info = new UpdateInfo();
+			}
+			finally
+			{
+				if (reader != null)
+					reader.Close();
 			}
 			return info;
 		}

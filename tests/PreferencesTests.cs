@@ -53,7 +53,7 @@ namespace Syndication_Studio.Tests
 		{
 			fMain.settings.FtpBlockSize = 1024;
 			Dictionary<string, object> shown = new Dictionary<string, object>();
-			List<string> seen = Preferences(shown, "OK", "Interface Style", "Office 2003", "Background Color", Color.Yellow,
+			List<string> seen = Preferences(shown, "OK", "Interface Style", "Office 2003", "Background Color", Color.Yellow, "Line Color", Color.FromArgb(0, 128, 200),
 				"Dynamic Dates", false, "Block Size", 4096, "Transfer Type", FTPTransferType.Active);
 			Assert.StartsWith("Preferences", seen[0]);
 			Assert.True(fits);
@@ -73,6 +73,7 @@ namespace Syndication_Studio.Tests
 			Settings kept = Settings.Load();
 			Assert.Equal("Office 2003", kept.Style);
 			Assert.Equal(Color.Yellow, kept.EditBackgroundColor);
+			Assert.Equal(Color.FromArgb(0, 128, 200), kept.EditLineColor);
 			Assert.False(kept.DynamicDates);
 			Assert.Equal(4096, kept.FtpBlockSize);
 			Assert.Equal(FTPTransferType.Active, kept.FtpTransferType);
