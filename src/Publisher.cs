@@ -639,7 +639,12 @@ namespace Syndication_Studio
 				// leaves the element out when the link is empty.
 				WriteString(writer,"link",channel.link,3);
 				WriteString(writer,"description",solution.emptycontent,3);
-				WriteString(writer,"guid",channel.emptycontentguid,3);
+				StackDepth(writer,3);
+				writer.WriteStartElement("guid");
+				writer.WriteAttributeString("isPermaLink","false");
+				writer.WriteString(channel.emptycontentguid);
+				writer.WriteEndElement();
+				LineBreak(writer);
 				StackDepth(writer,2);
 				writer.WriteEndElement();
 				LineBreak(writer);
@@ -674,7 +679,7 @@ namespace Syndication_Studio
 		{
 			Solution solution = (Solution) solutionnode.Tag;
 
-			string filename = solution.outputpath+(solution.outputpath.Substring(solution.outputpath.Length-1) == "\\" ? "" : "\\")+fMain.MakeFileSafe(solution.title).Replace(" ","").ToLower()+(format != null ? "-"+format : "")+".opml";
+			string filename = solution.outputpath+(solution.outputpath.Substring(solution.outputpath.Length-1) == "\\" ? "" : "\\")+fMain.MakeFileSafe(solution.title == null ? "" : solution.title).Replace(" ","").ToLower()+(format != null ? "-"+format : "")+".opml";
 
 			XmlTextWriter writer = null;
 			try
@@ -727,7 +732,7 @@ namespace Syndication_Studio
 							writer.WriteAttributeString("title",channel.title);
 							writer.WriteAttributeString("description",channel.description);
 
-							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl.Substring(solution.baseurl.Length-1) == "/" ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".atom");
+							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".atom");
 
 							writer.WriteAttributeString("htmlUrl",channel.link);
 							writer.WriteEndElement();
@@ -746,7 +751,7 @@ namespace Syndication_Studio
 							writer.WriteAttributeString("version","RSS");
 							writer.WriteAttributeString("title",channel.title);
 							writer.WriteAttributeString("description",channel.description);
-							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl.Substring(solution.baseurl.Length-1) == "/" ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rdf");
+							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rdf");
 							writer.WriteAttributeString("htmlUrl",channel.link);
 							writer.WriteEndElement();
 							LineBreak(writer);
@@ -764,7 +769,7 @@ namespace Syndication_Studio
 							writer.WriteAttributeString("version","RSS2");
 							writer.WriteAttributeString("title",channel.title);
 							writer.WriteAttributeString("description",channel.description);
-							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl.Substring(solution.baseurl.Length-1) == "/" ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rss");
+							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rss");
 							writer.WriteAttributeString("htmlUrl",channel.link);
 							writer.WriteEndElement();
 							LineBreak(writer);
