@@ -238,6 +238,7 @@ namespace Syndication_Studio {
 
 					}
 					
+					browser.Dispose();
 				}
 			}
 			// Returning the incoming value unchanged tells the grid nothing was edited, for

@@ -197,8 +197,7 @@ namespace Syndication_Studio
 					homePath = homePath + "/";
 
 				// A path with no slash splits into one element and Setup fails; an absolute path
-				// such as "/home/web" splits into "", "home", "web", and index 0 is skipped when
-				// nodes are built.
+				// such as "/home/web" splits into "", "home", "web".
 				remoteDirs = remoteDir.Split('/');
 
 				if (remoteDirs.Length <= 1)
@@ -225,8 +224,11 @@ namespace Syndication_Studio
 				} 
 				else 
 				{
+					// Here the root node stands for the server's root, so node paths are taken
+					// from "/" rather than from the working directory.
+					homePath = "/";
 					nextNode = tvDirs.Nodes[0];
-					for (count = 1; count < remoteDirs.Length; count++) 
+					for (count = 0; count < remoteDirs.Length; count++) 
 					{
 						nextNode = nextNode.Nodes.Add(remoteDirs[count]);
 						nextNode.ImageIndex = 0;
@@ -249,10 +251,10 @@ namespace Syndication_Studio
 					atNode.Expand();
 				}
 
-				// remotePath is expected to begin with homePath; the part after it is walked one
-				// segment at a time from the root node, and a segment with no matching child
-				// leaves the walk at the last match.
-				if (remotePath != String.Empty && remotePath != null) 
+				// A remotePath that begins with homePath is walked one segment at a time from the
+				// root node, and a segment with no matching child leaves the walk at the last
+				// match; any other remotePath starts at the working directory.
+				if (remotePath != String.Empty && remotePath != null && remotePath.StartsWith(homePath)) 
 				{
 					firstNode = tvDirs.Nodes[0];
 					locations = remotePath.Substring(homePath.Length).Split('/');
@@ -278,10 +280,11 @@ namespace Syndication_Studio
 
 				lblDirections.Text = "Select a folder and click on OK.";
 
-				// FullPath starts with the server name, so the text from the first "/" on is the
-				// folder path; the root alone has no "/" and leaves remotePath unchanged.
+				// FullPath starts with the server name, so the text after the first "/" is the
+				// folder path under homePath; the root alone has no "/" and keeps the remotePath
+				// its selection set.
 				if (tvDirs.SelectedNode.FullPath.IndexOf("/") >= 0)
-					remotePath = tvDirs.SelectedNode.FullPath.Substring(tvDirs.SelectedNode.FullPath.IndexOf("/"));
+					remotePath = homePath + tvDirs.SelectedNode.FullPath.Substring(tvDirs.SelectedNode.FullPath.IndexOf("/") + 1);
 
 				cmdOK.Enabled = true;
 				return true;
@@ -337,8 +340,8 @@ namespace Syndication_Studio
 			{
 				try
 				{
-					ftp.Invoke(Dart.PowerTCP.Ftp.FtpCommand.ChangeDir, "/");
-					remotePath = "/";
+					ftp.Invoke(Dart.PowerTCP.Ftp.FtpCommand.ChangeDir, homePath);
+					remotePath = homePath;
 					cmdOK.Enabled = true;
 					if (!((DirData)tvDirs.SelectedNode.Tag).listed && !((DirData)tvDirs.SelectedNode.Tag).probed)
 						ftp.BeginList("*", true, null);
@@ -397,9 +400,7 @@ namespace Syndication_Studio
 			{
 				try 
 				{
-					// The FullPath suffix here keeps its leading "/", so it joins homePath with a
-					// double slash, unlike the "+ 1" form in AfterSelect.
-					ftp.Invoke(Dart.PowerTCP.Ftp.FtpCommand.ChangeDir, homePath + tn.FullPath.Substring(tn.FullPath.IndexOf("/")));
+					ftp.Invoke(Dart.PowerTCP.Ftp.FtpCommand.ChangeDir, homePath + tn.FullPath.Substring(tn.FullPath.IndexOf("/") + 1));
 					foreach (Dart.PowerTCP.Ftp.ListEntry le in (System.Collections.ArrayList)ftp.List("*", true)) 
 					{
 						if (le.Type == Dart.PowerTCP.Ftp.EntryType.Directory) 
@@ -411,9 +412,9 @@ namespace Syndication_Studio
 							nextNode.Tag = new DirData();
 						}
 					}
+					((DirData)tn.Tag).listed = true;
 				} 
 				catch {}
-				((DirData)tn.Tag).listed = true;
 			}
 
 			try 
