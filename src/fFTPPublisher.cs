@@ -72,32 +72,21 @@ namespace Syndication_Studio
 				// Feed editors take the config's entry limit so the uploaded copy can be trimmed.
 				// The outline editor at 88 has no such limit.
 				atom.Save(filename, ftpconfig.entrylimit);
-				// Clearing Dirty has to come before the upload, because a downloaded copy has no
-				// other saved location. A non-received document keeps its own Dirty state, since
-				// its local file was not updated.
-				if(atom.FileName != null && atom.FileName.StartsWith(dirr))
-					atom.Dirty = false;
 			}
 			else if(publish is fRSS1)
 			{
 				fRSS1 rss1 = (fRSS1)publish;
 				rss1.Save(filename, ftpconfig.entrylimit);
-				if(rss1.FileName != null && rss1.FileName.StartsWith(dirr))
-					rss1.Dirty = false;
 			}
 			else if(publish is fRSS2)
 			{
 				fRSS2 rss2 = (fRSS2)publish;
 				rss2.Save(filename, ftpconfig.entrylimit);
-				if(rss2.FileName != null && rss2.FileName.StartsWith(dirr))
-					rss2.Dirty = false;
 			}
 			else if(publish is fOPML)
 			{
 				fOPML opml = (fOPML)publish;
 				opml.Save(filename);
-				if(opml.FileName != null && opml.FileName.StartsWith(dirr))
-					opml.Dirty = false;
 			}
 			fFTPTransfer ft = new fFTPTransfer();
 			this.AddOwnedForm(ft);
@@ -105,34 +94,52 @@ namespace Syndication_Studio
 			// It is expected to return after the transfer, because the staging file is deleted
 			// right after.
 			ft.LocalFiles.Add(filename);
-			ft.DoWork("Publish " + publish.Text + " on " + ftpconfig.server, "FTP Publisher",
+			bool published = ft.DoWork("Publish " + publish.Text + " on " + ftpconfig.server, "FTP Publisher",
 				ftpconfig.server, ftpconfig.port, ftpconfig.username, ftpconfig.password, ftpconfig.path);
 			File.Delete(filename);
-			// Same received-document test as above. A retrieved document closes this dialog after
-			// publishing, and a local one leaves it open for more uploads.
+			// A failed upload, which the transfer window has reported, leaves the document and
+			// this dialog as they were.
+			if(!published)
+				return;
+			// Same received-document test as above. A downloaded copy has no other saved location,
+			// so once it is published it counts as saved and closes this dialog. A local document
+			// keeps its own Dirty state, since its local file was not updated, and leaves the
+			// dialog open for more uploads.
 			if(publish is fAtom)
 			{
 				fAtom atom = (fAtom)publish;
 				if(atom.FileName != null && atom.FileName.StartsWith(dirr))
+				{
+					atom.Dirty = false;
 					Close();
+				}
 			}
 			else if(publish is fRSS1)
 			{
 				fRSS1 rss1 = (fRSS1)publish;
 				if(rss1.FileName != null && rss1.FileName.StartsWith(dirr))
+				{
+					rss1.Dirty = false;
 					Close();
+				}
 			}
 			else if(publish is fRSS2)
 			{
 				fRSS2 rss2 = (fRSS2)publish;
 				if(rss2.FileName != null && rss2.FileName.StartsWith(dirr))
+				{
+					rss2.Dirty = false;
 					Close();
+				}
 			}
 			else if(publish is fOPML)
 			{
 				fOPML opml = (fOPML)publish;
 				if(opml.FileName != null && opml.FileName.StartsWith(dirr))
+				{
+					opml.Dirty = false;
 					Close();
+				}
 			}
 		}
 
@@ -166,8 +173,8 @@ namespace Syndication_Studio
 			}
 
 			// For a document that was retrieved, reselect the server it came from. Retrieve names
-			// the file "<filename> from <safe title>", so its ending identifies the config. Titles
-			// where one is a suffix of another select the first match.
+			// the file "<filename> from <safe title>", so its ending identifies the config. An
+			// untitled config adds no ending and is not matched.
 			string dir = new FileInfo(Application.ExecutablePath).DirectoryName + "\\receives";
 			if(publish is fAtom)
 			{
@@ -176,8 +183,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						// A null or empty title is passed to MakeFileSafe here as-is.
-						if(atom.FileName.EndsWith(fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && atom.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -192,7 +198,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(rss1.FileName.EndsWith(fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && rss1.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -207,7 +213,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(rss2.FileName.EndsWith(fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && rss2.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -222,7 +228,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(opml.FileName.EndsWith(fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && opml.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -269,6 +275,13 @@ namespace Syndication_Studio
 				else if(((RSS2Channel)((fRSS2)publish).tvDirectory.Nodes[0].Tag).title != null && ((RSS2Channel)((fRSS2)publish).tvDirectory.Nodes[0].Tag).title != "")
 					ftpconfig.filename = fMain.MakeFileSafe(((RSS2Channel)((fRSS2)publish).tvDirectory.Nodes[0].Tag).title).Replace(" ", "").ToLower() + ".rss";
 			}
+			else if(publish is fOPML)
+			{
+				if(((fOPML)publish).FileName != null && ((fOPML)publish).FileName != "")
+					ftpconfig.filename = new FileInfo(((fOPML)publish).FileName).Name;
+				else if(((OPMLHead)((fOPML)publish).tvDirectory.Nodes[0].Tag).title != null && ((OPMLHead)((fOPML)publish).tvDirectory.Nodes[0].Tag).title != "")
+					ftpconfig.filename = fMain.MakeFileSafe(((OPMLHead)((fOPML)publish).tvDirectory.Nodes[0].Tag).title).Replace(" ", "").ToLower() + ".opml";
+			}
 
 			// New configs start untitled. The title is shown once set through the grid (see
 			// pgConfig_PropertyValueChanged).
@@ -303,7 +316,7 @@ namespace Syndication_Studio
 						tvConfigs.SelectedNode = tn;
 						break;
 					}
-					else if(tn.Index == tvConfigs.Nodes.Count - 1 && tn.Index > index)
+					else if(tn.Index == tvConfigs.Nodes.Count - 1 && tn.Index < index)
 						tvConfigs.SelectedNode = tn;
 				}
 			
@@ -475,6 +488,7 @@ namespace Syndication_Studio
 				}
 				catch(Exception excpt)
 				{
+					ftp.Close();
 					this.Cursor = Cursors.Default;
 					MessageBox.Show("An error occurred while retrieving the file." + 
 						"\r\n\r\nError Message: " + excpt.Message, "Transfer Error", 
@@ -496,6 +510,7 @@ namespace Syndication_Studio
 			}
 			catch(Exception excpt)
 			{
+				ftp.Close();
 				this.Cursor = Cursors.Default;
 				MessageBox.Show("An error occurred while retrieving the file." + 
 					"\r\n\r\nError Message: " + excpt.Message, "Transfer Error", 

@@ -352,9 +352,8 @@ namespace Syndication_Studio
 
                 try 
                 {
-                    StreamReader localFile = new StreamReader(LocalFile);                            
-                    dartFtp.Put(localFile.BaseStream, RemoteFile);
-                    localFile.Close();
+                    using (StreamReader localFile = new StreamReader(LocalFile))
+                        dartFtp.Put(localFile.BaseStream, RemoteFile);
                 }
                 catch(Exception e2)
                 {

@@ -124,6 +124,23 @@ namespace Syndication_Studio.Tests
 		}
 
 		[Fact]
+		public void SolutionWithoutBaseURLOrTitleStillWritesItsDirectory()
+		{
+			fMain main = OpenSolution("");
+			Solution solution = (Solution)((fSolution)main.ActiveMdiChild).tvDirectory.Nodes[0].Tag;
+			solution.baseurl = null;
+			solution.title = null;
+
+			// Both are only warnings, so Publish stays open to the user.
+			App.Answering(delegate { App.Click(main, "mnuToolsSolutionPublisher"); }, "Publish");
+
+			Assert.Equal("\"Daily News\" was successfully published!", main.lblStatus.Text);
+			string opml = File.ReadAllText(Path.Combine(work, ".opml"));
+			Assert.Contains("xmlUrl=\"world.atom\"", opml);
+			Assert.Contains("xmlUrl=\"sportdesk.rss\"", opml);
+		}
+
+		[Fact]
 		public void ErrorsDisablePublishAndSelectingARowHighlightsItsNode()
 		{
 			fMain main = OpenSolution("");
@@ -261,11 +278,13 @@ namespace Syndication_Studio.Tests
 			File.WriteAllText(Path.Combine(server.Root, "pub", "tech.rss"), "<rss version=\"2.0\"><channel><title>Remote</title><link>http://example.com/</link>"
 				+ "<description>Tech news</description>" + Item("A") + "</channel></rss>");
 			fMain main = App.Start();
+			// An untitled configuration listed first must not be taken for the one the copy came from.
+			fMain.settings.FTPConfigurations.Add(new FTPConfiguration());
 			fMain.settings.FTPConfigurations.Add(Configuration("Work", server.Port));
 
 			App.Answering(delegate { App.Click(main, "mnuToolsFTPPublisher"); }, Safely(delegate(Form f)
 			{
-				App.Field<TreeView>(f, "tvConfigs").SelectedNode = App.Field<TreeView>(f, "tvConfigs").Nodes[0];
+				App.Field<TreeView>(f, "tvConfigs").SelectedNode = App.Field<TreeView>(f, "tvConfigs").Nodes[1];
 				App.FindButton(f, "Retrieve").PerformClick();
 			}));
 
@@ -276,12 +295,21 @@ namespace Syndication_Studio.Tests
 			channel.title = "Edited";
 			feed.Dirty = true;
 
-			// The configuration it came from is selected again, and the dialog closes after Publish.
-			App.Answering(delegate { App.Click(main, "mnuToolsFTPPublisher"); }, Safely(delegate(Form f)
+			// The configuration it came from is selected again. A failed upload keeps the edit
+			// unsaved; after a good one the dialog closes.
+			bool dirtyAfterFailure = false;
+			List<string> seen = App.Answering(delegate { App.Click(main, "mnuToolsFTPPublisher"); }, Safely(delegate(Form f)
 			{
+				FTPConfiguration work = (FTPConfiguration)App.Field<TreeView>(f, "tvConfigs").SelectedNode.Tag;
+				work.Password = "wrong";
 				App.FindButton(f, "Publish").PerformClick();
-			}));
+				dirtyAfterFailure = feed.Dirty;
+				work.Password = "pass";
+				App.FindButton(f, "Publish").PerformClick();
+			}), "OK");
 
+			Assert.StartsWith("FTP Transfer Error", seen[1]);
+			Assert.True(dirtyAfterFailure);
 			Assert.Contains("<title>Edited</title>", File.ReadAllText(Path.Combine(server.Root, "pub", "tech.rss")));
 			Assert.False(feed.Dirty);
 		}
@@ -399,6 +427,41 @@ namespace Syndication_Studio.Tests
 			Assert.Equal("/web/news", solution.FTPPath);
 		}
 
+		[Fact]
+		public void FtpFolderPickerGivesPathsFromTheFolderTheServerStartsIn()
+		{
+			server = new FtpServer("/web");
+			Directory.CreateDirectory(Path.Combine(server.Root, "web", "news", "old"));
+			Directory.CreateDirectory(Path.Combine(server.Root, "web", "blog"));
+			fMain main = OpenSolution("<publishviaftp/><ftpserver>127.0.0.1</ftpserver><ftpport>" + server.Port
+				+ "</ftpport><ftpusername>user</ftpusername><ftppassword>pass</ftppassword><ftppath>/web/news</ftppath>");
+			Solution solution = (Solution)((fSolution)main.ActiveMdiChild).tvDirectory.Nodes[0].Tag;
+			string tree = null;
+
+			// The root stands for the starting folder; the stored folder is selected and OK keeps it.
+			App.Answering(delegate { new GridRow(solution).Edit("FTPPath"); }, Safely(delegate(Form f)
+			{
+				TreeView dirs = App.Field<TreeView>(f, "tvDirs");
+				tree = Names(dirs.Nodes[0].Nodes) + ":" + dirs.SelectedNode.Text;
+				App.FindButton(f, "OK").PerformClick();
+			}));
+			Assert.Equal("blog,news:news", tree);
+			Assert.Equal("/web/news", solution.FTPPath);
+
+			// A stored folder outside the starting one opens at the root, which gives that folder.
+			solution.FTPPath = "/pub";
+			App.Answering(delegate { new GridRow(solution).Edit("FTPPath"); }, Safely(delegate(Form f)
+			{
+				TreeView dirs = App.Field<TreeView>(f, "tvDirs");
+				tree = dirs.SelectedNode.Text;
+				dirs.SelectedNode = dirs.Nodes[0].Nodes[1];
+				dirs.SelectedNode = dirs.Nodes[0];
+				App.FindButton(f, "OK").PerformClick();
+			}));
+			Assert.Equal("127.0.0.1", tree);
+			Assert.Equal("/web/", solution.FTPPath);
+		}
+
 		static string Names(TreeNodeCollection nodes)
 		{
 			List<string> names = new List<string>();
@@ -484,7 +547,8 @@ namespace Syndication_Studio.Tests
 
 		/// <summary>
 		/// A pyftpdlib server on 127.0.0.1, a free port and a temp folder, user "user", password
-		/// "pass", with write access; its log is kept.
+		/// "pass", with write access; its log is kept. Given a login folder, sessions start there
+		/// instead of at the root, and nothing is logged.
 		/// </summary>
 		class FtpServer : IDisposable
 		{
@@ -493,14 +557,21 @@ namespace Syndication_Studio.Tests
 			public System.Text.StringBuilder Log = new System.Text.StringBuilder();
 			Process process;
 
-			public FtpServer()
+			public FtpServer() : this(null)
+			{
+			}
+
+			public FtpServer(string login)
 			{
 				Directory.CreateDirectory(Root);
 				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start();
 				Port = ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
-				ProcessStartInfo info = new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + Port + " -d " + Root + " -u user -P pass -w -D");
+				ProcessStartInfo info = new ProcessStartInfo("/usr/bin/python3", login == null ? "-m pyftpdlib -i 127.0.0.1 -p " + Port + " -d " + Root + " -u user -P pass -w -D"
+					: "-c \"import sys;from pyftpdlib import authorizers,handlers,servers;a=authorizers.DummyAuthorizer();a.add_user('user','pass',sys.argv[2],perm='elradfmwMT');"
+					+ "h=type('H',(handlers.FTPHandler,),{'authorizer':a,'on_login':lambda s,u:setattr(s.fs,'cwd',sys.argv[3])});"
+					+ "servers.FTPServer(('127.0.0.1',int(sys.argv[1])),h).serve_forever()\" " + Port + " " + Root + " " + login);
 				info.UseShellExecute = false;
 				info.RedirectStandardError = true;
 				process = Process.Start(info);
