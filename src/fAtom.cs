@@ -617,7 +617,7 @@ namespace Syndication_Studio
 			// A missing xml:lang gives a null tag here.
 			f.language = SpecNSLangTags.GetIDFromTag(ReadAttribute(feed.Attributes["xml:lang"]));
 			f.title = ReadContent(feed["title"]);
-			n.Text = new ASCIIEncoding().GetString(f.title.content);
+			n.Text = new UTF8Encoding().GetString(f.title.content);
 			f.author = ReadPerson(feed["author"]);
 			f.tagline = ReadContent(feed["tagline"]);
 			f.id = ReadNode(feed["id"]);
@@ -664,7 +664,7 @@ namespace Syndication_Studio
 					m.ImageIndex = 1;
 					m.SelectedImageIndex = 2;
 					e.title = ReadContent(nt["title"]);
-					m.Text = new ASCIIEncoding().GetString(e.title.content);
+					m.Text = new UTF8Encoding().GetString(e.title.content);
 					if(m.Text == null || m.Text == "") {
 						m.Text = "[Untitled Entry]";
 						m.ForeColor = SystemColors.AppWorkspace;
@@ -744,7 +744,7 @@ namespace Syndication_Studio
 		{
 			if(node == null)
 				return null;
-			return node.InnerXml;
+			return node.InnerText;
 		}
 		private AtomContentConstruct ReadContent(XmlNode content)
 		{
@@ -761,9 +761,9 @@ namespace Syndication_Studio
 			if(c.mode == "base64")
 				c.content = Convert.FromBase64String(content.InnerText);
 			else if(c.mode == "escaped")
-				c.content = new ASCIIEncoding().GetBytes(content.InnerText);
+				c.content = new UTF8Encoding().GetBytes(content.InnerText);
 			else
-				c.content = new ASCIIEncoding().GetBytes(content.InnerXml.Replace(" xmlns=\"" + content.NamespaceURI + "\"", ""));
+				c.content = new UTF8Encoding().GetBytes(content.InnerXml.Replace(" xmlns=\"" + content.NamespaceURI + "\"", ""));
 			return c;
 		}
 		
@@ -1037,7 +1037,7 @@ namespace Syndication_Studio
 			if(e.Data.GetDataPresent(typeof(TreeNode))) {
 				TreeNode nd = tvDirectory.GetNodeAt(tvDirectory.PointToClient(new Point(e.X, e.Y)));
 				TreeNode sr = (TreeNode)e.Data.GetData(typeof(TreeNode));
-				if(nd != sr) {
+				if(nd != sr && (nd == null || nd.Parent != sr)) {
 					if(sr.Tag is RSS1Item || sr.Tag is RSS2Item || sr.Tag is AtomEntry || sr.Tag is AtomContentConstruct || sr.Tag is AtomPersonConstruct || sr.Tag is AtomLinkConstruct) {
 						if((((int)e.KeyState) & 8) == 8)
 							e.Effect = System.Windows.Forms.DragDropEffects.Copy;

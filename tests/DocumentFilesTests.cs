@@ -57,6 +57,37 @@ namespace Syndication_Studio.Tests
 		}
 
 		[Fact]
+		public void AtomTextKeepsItsAmpersandsAndAccentsThroughOpenAndSave()
+		{
+			string dir = DocumentTests.TempDir();
+			fMain main = App.Start();
+			try
+			{
+				string file = Path.Combine(dir, "in.atom");
+				File.WriteAllText(file, "<feed version='0.3' xmlns='http://purl.org/atom/ns#'><title>Café Ünï</title><id>tag:a&amp;b</id>"
+					+ "<author><name>Tom &amp; Jerry</name></author><entry><title>Crème</title><id>urn:1</id></entry></feed>");
+				main.Open(file);
+				fAtom atom = (fAtom)main.ActiveMdiChild;
+				Assert.Equal("Café Ünï", atom.tvDirectory.Nodes[0].Text);
+				Assert.Equal("Crème", atom.tvDirectory.Nodes[0].Nodes[0].Text);
+				Assert.Equal("tag:a&b", ((AtomFeed)atom.tvDirectory.Nodes[0].Tag).id);
+
+				string saved = Path.Combine(dir, "out.atom");
+				Assert.True(atom.Save(saved));
+				string xml = File.ReadAllText(saved);
+				Assert.Contains("<title>Café Ünï</title>", xml);
+				Assert.Contains("<title>Crème</title>", xml);
+				Assert.Contains("<id>tag:a&amp;b</id>", xml);
+				Assert.Contains("<name>Tom &amp; Jerry</name>", xml);
+			}
+			finally
+			{
+				App.Stop();
+				Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
 		public void OpenOfAFileThatIsNoFeedTellsWhyAndOpensNothing()
 		{
 			string dir = DocumentTests.TempDir();
