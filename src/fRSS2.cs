@@ -1213,9 +1213,9 @@ namespace Syndication_Studio {
 			if (e.Data.GetDataPresent(typeof(TreeNode))) {
 				TreeNode target = tvDirectory.GetNodeAt(tvDirectory.PointToClient(new Point(e.X, e.Y)));
 				TreeNode node = (TreeNode)e.Data.GetData(typeof(TreeNode));
-				// Dropping a node onto itself is refused, as is any payload that is not an entry,
-				// category or enclosure.
-				if (target != node && (node.Tag is AtomEntry || node.Tag is RSS1Item || node.Tag is RSS2Item || node.Tag is RSS2Category || node.Tag is RSS2Enclosure)) {
+				// Dropping a node onto itself or onto one of its own children is refused, as is
+				// any payload that is not an entry, category or enclosure.
+				if (target != node && (target == null || target.Parent != node) && (node.Tag is AtomEntry || node.Tag is RSS1Item || node.Tag is RSS2Item || node.Tag is RSS2Category || node.Tag is RSS2Enclosure)) {
 					if ((e.KeyState & 8) == 8) e.Effect = DragDropEffects.Copy;
 					else e.Effect = DragDropEffects.Move;
 				}

@@ -638,8 +638,8 @@ namespace Syndication_Studio
 				}
 				else
 				{
-					// A drop on empty space appends to the solution's channels; this is valid for
-					// a channel, and an entry dropped there would end up at channel level.
+					// A drop on empty space appends to the solution's channels; DragOver lets only
+					// channels drop there.
 					tvDirectory.Nodes[0].Nodes.Add(cpynode);
 				}
 				if(drugnode != null)
@@ -688,9 +688,10 @@ namespace Syndication_Studio
 				}
 				else
 					e.Effect = DragDropEffects.None;
-				// An entry may not land directly under the solution, nor a channel among entries,
-				// so these targets refuse the drop whatever the key state.
-				if(cpynode.Tag is Entry && node != null && node.Tag is Solution)
+				// An entry may not land directly under the solution (on its root or on empty
+				// space), nor a channel among entries, so these targets refuse the drop whatever
+				// the key state.
+				if(cpynode.Tag is Entry && (node == null || node.Tag is Solution))
 					e.Effect = DragDropEffects.None;
 				else if(cpynode.Tag is Channel && node != null && node.Tag is Entry)
 					e.Effect = DragDropEffects.None;

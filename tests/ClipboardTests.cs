@@ -75,16 +75,16 @@ namespace Syndication_Studio.Tests
 
 		/// <summary>
 		/// Drags node over target (a node, or empty space when null) as WinForms raises it:
-		/// DragEnter and DragOver, then DragDrop if DragOver allowed an effect.
+		/// DragEnter and DragOver, then DragDrop if DragOver allowed an effect and drop is set.
 		/// </summary>
-		static DragDropEffects Drag(TreeView tree, TreeNode node, TreeNode target, bool ctrl)
+		static DragDropEffects Drag(TreeView tree, TreeNode node, TreeNode target, bool ctrl, bool drop = true)
 		{
 			Point p = target == null ? new Point(4, tree.ClientSize.Height - 4) : new Point(target.Bounds.X + 4, target.Bounds.Y + 4);
 			p = tree.PointToScreen(p);
 			DragEventArgs e = new DragEventArgs(new DataObject(node), ctrl ? 9 : 1, p.X, p.Y, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.None);
 			App.Call(tree, "OnDragEnter", e);
 			App.Call(tree, "OnDragOver", e);
-			if (e.Effect != DragDropEffects.None)
+			if (e.Effect != DragDropEffects.None && drop)
 			{
 				App.Call(tree, "OnDragDrop", e);
 			}
@@ -382,6 +382,7 @@ namespace Syndication_Studio.Tests
 				main.NewSolution();
 				fSolution sol = (fSolution)main.ActiveMdiChild;
 				sol.InsertNewChannel();
+				sol.InsertNewEntry();
 				TreeNode channel = two.tvDirectory.Nodes[0];
 				TreeNode beta = channel.Nodes[0];
 				beta.Expand();
@@ -395,9 +396,16 @@ namespace Syndication_Studio.Tests
 				Assert.Equal(DragDropEffects.None, Drag(dir.tvDirectory, beta, null, false));
 				Assert.Equal(DragDropEffects.None, Drag(one.tvDirectory, dir.tvDirectory.Nodes[0].Nodes[0], null, false));
 				Assert.Equal(DragDropEffects.None, Drag(two.tvDirectory, beta, beta, false));
+				// An entry moved onto its own category, enclosure or content would go inside itself
+				// (such a drop never ends, so only the refusal is asked for).
+				Assert.Equal(DragDropEffects.None, Drag(two.tvDirectory, beta, beta.Nodes[0], false, false));
+				Assert.Equal(DragDropEffects.None, Drag(three.tvDirectory, delta, delta.Nodes[2], false, false));
+				// A solution entry belongs in a channel, not on the empty space below them.
+				Assert.Equal(DragDropEffects.None, Drag(sol.tvDirectory, sol.tvDirectory.Nodes[0].Nodes[0].Nodes[0], null, false));
 				Assert.Equal(3, delta.Nodes.Count);
 				Assert.Equal(2, channel.Nodes.Count);
 				Assert.Equal(1, one.tvDirectory.Nodes[0].Nodes.Count);
+				Assert.Single(sol.tvDirectory.Nodes[0].Nodes);
 				Assert.False(one.Dirty || two.Dirty || three.Dirty || dir.Dirty);
 			});
 		}
