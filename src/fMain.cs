@@ -1042,7 +1042,7 @@ namespace Syndication_Studio
 
 		public void Open(string path, bool silent)
 		{
-			XmlTextReader xtr;
+			XmlTextReader xtr = null;
 			try
 			{
 				xtr = new XmlTextReader(path);
@@ -1055,6 +1055,10 @@ namespace Syndication_Studio
 			}
 			catch
 			{
+				if(xtr != null)
+				{
+					xtr.Close();
+				}
 				if(!silent)
 				{
 					MessageBox.Show(this,"The file's format was not understood.\r\nThe file will not be opened.","Invalid Format",MessageBoxButtons.OK,MessageBoxIcon.Warning);
@@ -2678,7 +2682,7 @@ namespace Syndication_Studio
 								}
 								else
 								{
-									after.Parent.Nodes.Insert(after.Index+(settings.InsertAhead?1:0),n);
+									after.Parent.Nodes.Insert(after.Index+(settings.InsertAhead?0:1),n);
 								}
 								((fSolution)this.ActiveMdiChild).Dirty = true;
 							}
@@ -2963,10 +2967,14 @@ namespace Syndication_Studio
 									if(tn.ImageIndex==1)
 									{
 										RSS1Item orel = (RSS1Item)tn.Tag;
-										if(SpecW3CDateTime.GetDateTime(orel.date)>nmod)
+										try
 										{
-											nmod = SpecW3CDateTime.GetDateTime(orel.date);
+											if(SpecW3CDateTime.GetDateTime(orel.date)>nmod)
+											{
+												nmod = SpecW3CDateTime.GetDateTime(orel.date);
+											}
 										}
+										catch{}
 									}
 								}
 							}

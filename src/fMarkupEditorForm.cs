@@ -1081,7 +1081,7 @@ namespace Syndication_Studio
 					}
 					// Collapse each run of blank lines into one line break, so switching tabs back
 					// and forth does not keep adding empty lines.
-					this.Source = System.Text.RegularExpressions.Regex.Replace(this.Source, "\\n\\s*\\n", "\r\n");
+					this.Source = System.Text.RegularExpressions.Regex.Replace(this.Source, "\\r?\\n\\s*\\n", "\r\n");
 				}
 				catch
 				{
