@@ -714,6 +714,10 @@ namespace Syndication_Studio
 			writer.WriteStartElement("body");
 			LineBreak(writer);
 
+			// Each xmlUrl is the base URL, a "/" if it lacks one, and the feed's file name. With no
+			// base URL the address is the bare file name.
+			string feedbase = solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? solution.baseurl : solution.baseurl+"/";
+
 			foreach (TreeNode channelnode in solutionnode.Nodes)
 			{
 				Channel channel = (Channel) channelnode.Tag;
@@ -732,7 +736,7 @@ namespace Syndication_Studio
 							writer.WriteAttributeString("title",channel.title);
 							writer.WriteAttributeString("description",channel.description);
 
-							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".atom");
+							writer.WriteAttributeString("xmlUrl",feedbase+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".atom");
 
 							writer.WriteAttributeString("htmlUrl",channel.link);
 							writer.WriteEndElement();
@@ -751,7 +755,7 @@ namespace Syndication_Studio
 							writer.WriteAttributeString("version","RSS");
 							writer.WriteAttributeString("title",channel.title);
 							writer.WriteAttributeString("description",channel.description);
-							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rdf");
+							writer.WriteAttributeString("xmlUrl",feedbase+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rdf");
 							writer.WriteAttributeString("htmlUrl",channel.link);
 							writer.WriteEndElement();
 							LineBreak(writer);
@@ -769,7 +773,7 @@ namespace Syndication_Studio
 							writer.WriteAttributeString("version","RSS2");
 							writer.WriteAttributeString("title",channel.title);
 							writer.WriteAttributeString("description",channel.description);
-							writer.WriteAttributeString("xmlUrl",solution.baseurl+(solution.baseurl == null || solution.baseurl == "" || solution.baseurl.EndsWith("/") ? "" : "/")+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rss");
+							writer.WriteAttributeString("xmlUrl",feedbase+fMain.MakeFileSafe(channel.title).Replace(" ","").ToLower()+".rss");
 							writer.WriteAttributeString("htmlUrl",channel.link);
 							writer.WriteEndElement();
 							LineBreak(writer);

@@ -183,7 +183,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && atom.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(RetrievedFrom(atom.FileName, (FTPConfiguration)tn.Tag))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -198,7 +198,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && rss1.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(RetrievedFrom(rss1.FileName, (FTPConfiguration)tn.Tag))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -213,7 +213,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && rss2.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(RetrievedFrom(rss2.FileName, (FTPConfiguration)tn.Tag))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -228,7 +228,7 @@ namespace Syndication_Studio
 				{
 					foreach(TreeNode tn in tvConfigs.Nodes)
 					{
-						if(((FTPConfiguration)tn.Tag).title != null && ((FTPConfiguration)tn.Tag).title != "" && opml.FileName.EndsWith(" from " + fMain.MakeFileSafe(((FTPConfiguration)tn.Tag).title)))
+						if(RetrievedFrom(opml.FileName, (FTPConfiguration)tn.Tag))
 						{
 							tvConfigs.SelectedNode = tn;
 							break;
@@ -236,6 +236,15 @@ namespace Syndication_Studio
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Whether a retrieved file's name ends as Retrieve names copies from this config. An
+		/// untitled config adds no ending, so it matches no file.
+		/// </summary>
+		private static bool RetrievedFrom(string fileName, FTPConfiguration config)
+		{
+			return config.title != null && config.title != "" && fileName.EndsWith(" from " + fMain.MakeFileSafe(config.title));
 		}
 
 		private void fFTPPublisher_Closing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -34,7 +34,7 @@ namespace Syndication_Studio
 		public Regex EMAIL = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})$", RegexOptions.IgnoreCase);
 		public Regex RSS2EMAIL = new Regex(@"^[A-Za-z0-9](([_\.\-]?[a-zA-Z0-9]+)*)@([A-Za-z0-9]+)(([\.\-]?[a-zA-Z0-9]+)*)\.([A-Za-z]{2,})( \([A-Za-z0-9 ]+\))?$", RegexOptions.IgnoreCase);
 		public Regex NUMBER = new Regex(@"^[0-9]+$");
-		public ASCIIEncoding ASCII = new ASCIIEncoding();
+		public UTF8Encoding UTF8 = new UTF8Encoding();
 
 		public fValidator()
 		{
@@ -538,7 +538,7 @@ namespace Syndication_Studio
 				return "";
 			}
 			// Content bytes are decoded as UTF-8 for display only.
-			return new UTF8Encoding().GetString(item.content);
+			return UTF8.GetString(item.content);
 		}
 
 		public string GetTitle(AtomEntry entry)
