@@ -5,7 +5,8 @@ namespace Syndication_Studio {
 	using System.Windows.Forms;
 	using System.Text.RegularExpressions;
 
-	public partial class fSolutionPublisher : System.Windows.Forms.Form {		private System.Windows.Forms.Button cmdNext;
+	public partial class fSolutionPublisher : System.Windows.Forms.Form {
+		private System.Windows.Forms.Button cmdNext;
 		private System.Windows.Forms.Button cmdCancel;
 		private System.Windows.Forms.Panel panBG;
 		private System.Windows.Forms.Label label3;
@@ -253,7 +254,8 @@ namespace Syndication_Studio {
 		}
 		public void Note(TreeNode node, string text, int imageindex) {
 			Note(node, text, imageindex, false);
-		}	public void Note(TreeNode node, string text, int imageindex, bool error) {
+		}
+		public void Note(TreeNode node, string text, int imageindex, bool error) {
 			// Icon index is level*2-2 for errors and level*2-1 for warnings, e.g. an entry error
 			// gives 4 and an entry warning gives 5. Indexes 0 to 5 are problem icons and 6 is left
 			// for the no-problems line.
@@ -329,7 +331,8 @@ namespace Syndication_Studio {
 			if(ActiveControl == lvErrors && node != null) {
 				node.BackColor = Color.Yellow;
 				node.EnsureVisible();
-			}		}
+			}
+		}
 
 		private void lvErrors_Leave(object sender, System.EventArgs e) {
 			if(ActiveControl == lvErrors && node != null) {

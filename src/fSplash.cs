@@ -2,7 +2,8 @@ namespace Syndication_Studio {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 
-	public partial class fSplash : System.Windows.Forms.Form {		private System.Windows.Forms.PictureBox pictureBox1;
+	public partial class fSplash : System.Windows.Forms.Form {
+		private System.Windows.Forms.PictureBox pictureBox1;
 
 		/// <summary>
 		/// Stays null unless designer code assigns it, hence the null check in Dispose.

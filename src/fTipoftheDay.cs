@@ -4,7 +4,8 @@ namespace Syndication_Studio {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 
-	public partial class fTipoftheDay : System.Windows.Forms.Form {		private System.Windows.Forms.PictureBox pbHeader;
+	public partial class fTipoftheDay : System.Windows.Forms.Form {
+		private System.Windows.Forms.PictureBox pbHeader;
 		private System.Windows.Forms.PictureBox pbHeaderGraphic;
 		private System.Windows.Forms.PictureBox pbMargin;
 		private System.Windows.Forms.Label lblHeader;

@@ -3,7 +3,8 @@ namespace Syndication_Studio {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 
-	public partial class fUnhandledException : System.Windows.Forms.Form {		private System.Windows.Forms.Label label1;
+	public partial class fUnhandledException : System.Windows.Forms.Form {
+		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Label label3;
