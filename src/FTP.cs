@@ -189,7 +189,7 @@ namespace Syndication_Studio {
 							browser.Hide();
 
 							// show the browse for folder dialog
-							if (browser.ShowDialog() == (DialogResult)DialogResult.OK) {
+							if (browser.ShowDialog() == DialogResult.OK) {
 
 								// they clicked OK, so return that value
 								value = browser.remotePath;
@@ -217,7 +217,7 @@ namespace Syndication_Studio {
 							browser.Hide();
 
 							// show the browse for folder dialog
-							if (browser.ShowDialog() == (DialogResult)DialogResult.OK) {
+							if (browser.ShowDialog() == DialogResult.OK) {
 
 								// they clicked OK, so return that value
 								value = browser.remotePath;

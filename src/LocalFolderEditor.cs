@@ -39,7 +39,7 @@ namespace Syndication_Studio {
 					browser.Caption = "Please select a folder below and click \"OK\", or click \"Cancel.\"";
 
 					// Only OK replaces the value; Cancel returns the old path unchanged.
-					if (browser.ShowDialog() == (DialogResult)DialogResult.OK) {
+					if (browser.ShowDialog() == DialogResult.OK) {
 						value = browser.SelectedItem;
 					}
 				}

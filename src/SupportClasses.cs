@@ -150,9 +150,7 @@ namespace Syndication_Studio
       if (destinationType == typeof(string) && value is RSS2TextInput)
       {
         // Fixed placeholder text, so the collapsed row never shows any field value.
-        string text="(Expand this item to edit it)";
-
-        return text;
+        return "(Expand this item to edit it)";
       }
       return base.ConvertTo(context,culture,value,destinationType);
     }

@@ -1018,7 +1018,7 @@ namespace Syndication_Studio
 		{
 			if(e.Data.GetDataPresent(typeof(System.Windows.Forms.TreeNode))) {
 				// Bit 8 of KeyState is the Ctrl key, so Ctrl-drag copies and a plain drag moves.
-				if((((int)e.KeyState) & 8) == 8)
+				if((e.KeyState & 8) == 8)
 					e.Effect = System.Windows.Forms.DragDropEffects.Copy;
 				else
 					e.Effect = System.Windows.Forms.DragDropEffects.Move;
@@ -1039,7 +1039,7 @@ namespace Syndication_Studio
 				TreeNode sr = (TreeNode)e.Data.GetData(typeof(TreeNode));
 				if(nd != sr && (nd == null || nd.Parent != sr)) {
 					if(sr.Tag is RSS1Item || sr.Tag is RSS2Item || sr.Tag is AtomEntry || sr.Tag is AtomContentConstruct || sr.Tag is AtomPersonConstruct || sr.Tag is AtomLinkConstruct) {
-						if((((int)e.KeyState) & 8) == 8)
+						if((e.KeyState & 8) == 8)
 							e.Effect = System.Windows.Forms.DragDropEffects.Copy;
 						else
 							e.Effect = System.Windows.Forms.DragDropEffects.Move;

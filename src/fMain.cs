@@ -1895,9 +1895,7 @@ namespace Syndication_Studio
 							else if(this.ActiveMdiChild is fAtom)
 							{
 								((fAtom)this.ActiveMdiChild).Dirty = true;
-								fAtom xfeed = ((fAtom)this.ActiveMdiChild);
-								TreeView xtv = xfeed.tvDirectory;
-								AtomFeed feed = (AtomFeed)xtv.Nodes[0].Tag;
+								AtomFeed feed = (AtomFeed)((fAtom)this.ActiveMdiChild).tvDirectory.Nodes[0].Tag;
 								if(settings.DynamicDates)
 								{
 									feed.DateModified = System.DateTime.Now;
@@ -3772,8 +3770,7 @@ namespace Syndication_Studio
 		{
 			if(Directory.Exists(path))
 			{
-				string[] c1 = Directory.GetFiles(path);
-				foreach(string file in c1)
+				foreach(string file in Directory.GetFiles(path))
 				{
 					RecurseOpen(file);
 				}

@@ -968,10 +968,7 @@ namespace Syndication_Studio
 
 		public void SetupDocuments()
 		{
-			string LoadSynFile;
-			LoadSynFile = (new System.IO.FileInfo(System.Windows.Forms.Application.ExecutablePath)).DirectoryName + "\\syntax.syn";
-
-			this.txtSource.Document.SyntaxFile = LoadSynFile;
+			this.txtSource.Document.SyntaxFile = (new System.IO.FileInfo(System.Windows.Forms.Application.ExecutablePath)).DirectoryName + "\\syntax.syn";
 
 			if (fMain.settings.EditorMarkupTop != null)
 			{
@@ -1210,7 +1207,7 @@ namespace Syndication_Studio
 			// The enum converts to "0" when the color is not a known color, so that case falls
 			// back to a hex string like "#1A2B3C".
 			if (c == "0")
-				this.cmdColor.Text = System.Drawing.ColorTranslator.ToHtml(this.cdForeground.Color).ToString();
+				this.cmdColor.Text = System.Drawing.ColorTranslator.ToHtml(this.cdForeground.Color);
 			else
 				this.cmdColor.Text = c;
 

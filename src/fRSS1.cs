@@ -670,8 +670,7 @@ namespace Syndication_Studio
 							current = current.NextSibling;
 						}
 
-						string val = current.LocalName;
-						switch (val)
+						switch (current.LocalName)
 						{
 							case "title":
 								c.title = current.InnerText;
@@ -820,8 +819,7 @@ namespace Syndication_Studio
 							current = current.NextSibling;
 						}
 
-						string val = current.LocalName;
-						switch (val)
+						switch (current.LocalName)
 						{
 							case "title":
 								i.title = current.InnerText;

@@ -56,8 +56,7 @@ namespace Syndication_Studio.Tests
 				+ Entry("One") + Entry("Two") + Entry("Three") + "</channel>"
 				+ "<channel><title>Sport Desk</title><link>http://example.com/sport</link><description>S</description><guid>urn:s</guid><emptycontentguid>urn:empty</emptycontentguid></channel>"
 				+ "</solution>");
-			fMain main = App.Start(false, file);
-			return main;
+			return App.Start(false, file);
 		}
 
 		static string Entry(string title)
