@@ -37,7 +37,7 @@ namespace Syndication_Studio.Tests
 
 		internal static string Temp(string name, string text)
 		{
-			string path = Path.Combine(Path.GetTempPath(), "i6-" + name);
+			string path = Path.Combine(Path.GetTempPath(), "ClipboardTests-" + name);
 			File.WriteAllText(path, text);
 			return path;
 		}
@@ -413,7 +413,7 @@ namespace Syndication_Studio.Tests
 		[Fact]
 		public void OutlineMenuAlphabetizesAndOpensTheFeedAndTheWebSite()
 		{
-			string record = Path.Combine(Path.GetTempPath(), "i6-browser.txt");
+			string record = Path.Combine(Path.GetTempPath(), "ClipboardTests-browser.txt");
 			string browser = Temp("browser.sh", "#!/bin/sh\necho \"$1\" > " + record + "\n");
 			File.Delete(record);
 			System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
@@ -439,7 +439,7 @@ namespace Syndication_Studio.Tests
 				App.Click(main, "cmOPMLOpenFeed");
 				Application.DoEvents();
 				Assert.IsType<fRSS2>(main.ActiveMdiChild);
-				Assert.EndsWith("i6-feed.xml", main.ActiveMdiChild.Text);
+				Assert.EndsWith("ClipboardTests-feed.xml", main.ActiveMdiChild.Text);
 
 				Select(dir, folder.Nodes[0]);
 				App.Click(main, "cmOPMLOpenHTML");

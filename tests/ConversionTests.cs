@@ -154,7 +154,7 @@ namespace Syndication_Studio.Tests
 		{
 			ClipboardTests.With(delegate(fMain main)
 			{
-				string file = Path.Combine(Path.GetTempPath(), "i6-dates.xml");
+				string file = Path.Combine(Path.GetTempPath(), "ConversionTests-dates.xml");
 				foreach (bool on in new bool[] { true, false })
 				{
 					fMain.settings.DynamicDates = on;

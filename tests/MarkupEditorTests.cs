@@ -209,7 +209,7 @@ namespace Syndication_Studio.Tests
 		[Fact]
 		public void AtomContentIsEditedInItsModeAndSavedWithTheSameBytes()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "i7-atom");
+			string dir = Path.Combine(Path.GetTempPath(), "MarkupEditorTests-atom");
 			Directory.CreateDirectory(dir);
 			string data = Path.Combine(dir, "data.bin");
 			byte[] bytes = new byte[256];
@@ -272,7 +272,7 @@ namespace Syndication_Studio.Tests
 		[Fact]
 		public void ContentEditorKeepsOldContentUntilOkAndOnlyContentNodesOpenIt()
 		{
-			string file = Path.Combine(Path.GetTempPath(), "i7-html.atom");
+			string file = Path.Combine(Path.GetTempPath(), "MarkupEditorTests-html.atom");
 			File.WriteAllText(file, "<feed version=\"0.3\" xmlns=\"http://purl.org/atom/ns#\"><title>F</title><entry><title>E</title>"
 				+ "<content type=\"text/html\" mode=\"escaped\">&lt;p&gt;old&lt;/p&gt;</content><content type=\"text/plain\">abc</content></entry></feed>");
 			fMain w = fMain.wnd;

@@ -22,7 +22,7 @@ namespace Syndication_Studio.Tests
 	public class PublishingTests : IDisposable
 	{
 		FtpServer server;
-		string work = Path.Combine(Path.GetTempPath(), "i9-" + Guid.NewGuid().ToString("N"));
+		string work = Path.Combine(Path.GetTempPath(), "PublishingTests-" + Guid.NewGuid().ToString("N"));
 
 		public PublishingTests()
 		{
@@ -551,7 +551,7 @@ namespace Syndication_Studio.Tests
 		/// </summary>
 		class FtpServer : IDisposable
 		{
-			public string Root = Path.Combine(Path.GetTempPath(), "i9-ftp-" + Guid.NewGuid().ToString("N"));
+			public string Root = Path.Combine(Path.GetTempPath(), "PublishingTests-ftp-" + Guid.NewGuid().ToString("N"));
 			public int Port;
 			public System.Text.StringBuilder Log = new System.Text.StringBuilder();
 			Process process;
