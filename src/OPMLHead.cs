@@ -19,7 +19,7 @@ namespace Syndication_Studio
 			set { title = value; }
 		}
 		/// <summary>
-		/// DateValue(null) on a DateTime never matches a real value, so the grid always shows these
+		/// DefaultValue(null) on a DateTime never matches a real value, so the grid always shows these
 		/// dates as changed.
 		/// </summary>
 		[DefaultValue(null)]
