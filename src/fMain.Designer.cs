@@ -371,7 +371,7 @@ namespace Syndication_Studio
 			// 
 			this.mnuFileSaveAs.Enabled = false;
 			this.mnuFileSaveAs.Text = "Save &As...";
-			this.mnuFileSaveAs.Activate += new System.EventHandler(this.cmdSaveAs_Activate);
+			this.mnuFileSaveAs.Activate += new System.EventHandler(this.mnuFileSaveAs_Activate);
 			this.mnuFileSaveAs.Select += new System.EventHandler(this.mnuFileSaveAs_Select);
 			// 
 			// mnuFilePreferences
@@ -471,7 +471,7 @@ namespace Syndication_Studio
 			// mnuViewShowInsertion
 			// 
 			this.mnuViewShowInsertion.Text = "&Insertion Toolbar";
-			this.mnuViewShowInsertion.Activate += new System.EventHandler(this.mnuViewShowFormatting_Activate);
+			this.mnuViewShowInsertion.Activate += new System.EventHandler(this.mnuViewShowInsertion_Activate);
 			this.mnuViewShowInsertion.Select += new System.EventHandler(this.mnuViewShowInsertion_Select);
 			// 
 			// mnuViewShowTools
@@ -1260,7 +1260,7 @@ namespace Syndication_Studio
 			// cmAtomEditContent
 			// 
 			this.cmAtomEditContent.Text = "&Edit Content...";
-			this.cmAtomEditContent.Activate += new System.EventHandler(this.cmEditContent_Activate);
+			this.cmAtomEditContent.Activate += new System.EventHandler(this.cmAtomEditContent_Activate);
 			// 
 			// cmAtomCut
 			// 
@@ -1318,7 +1318,7 @@ namespace Syndication_Studio
 			// cmSolutionPublishSolution
 			// 
 			this.cmSolutionPublishSolution.Text = "P&ublish Solution...";
-			this.cmSolutionPublishSolution.Activate += new System.EventHandler(this.mnuSolutionPublishSolution_Activate);
+			this.cmSolutionPublishSolution.Activate += new System.EventHandler(this.cmSolutionPublishSolution_Activate);
 			// 
 			// cmSolutionInsertNewChannel
 			// 

@@ -991,10 +991,10 @@ namespace Syndication_Studio
 			}
 			mnuFileRecentDirectories.MenuItems.Clear();
 			int n = 0;
-			foreach(string rf in settings.RecentDirectories)
+			foreach(string rd in settings.RecentDirectories)
 			{
-				TD.SandBar.MenuButtonItem mnu = new TD.SandBar.MenuButtonItem("&" + n.ToString() + "  " + rf);
-				mnu.Tag = rf;
+				TD.SandBar.MenuButtonItem mnu = new TD.SandBar.MenuButtonItem("&" + n.ToString() + "  " + rd);
+				mnu.Tag = rd;
 				mnu.Activate  += new EventHandler(RecentClicked);
 				mnuFileRecentDirectories.MenuItems.Add(mnu);
 				n++;
@@ -1024,10 +1024,10 @@ namespace Syndication_Studio
 			}
 			mnuFileRecentSolutions.MenuItems.Clear();
 			int n = 0;
-			foreach(string rf in settings.RecentSolutions)
+			foreach(string rs in settings.RecentSolutions)
 			{
-				TD.SandBar.MenuButtonItem mnu = new TD.SandBar.MenuButtonItem("&" + n.ToString() + "  " + rf);
-				mnu.Tag = rf;
+				TD.SandBar.MenuButtonItem mnu = new TD.SandBar.MenuButtonItem("&" + n.ToString() + "  " + rs);
+				mnu.Tag = rs;
 				mnu.Activate  += new EventHandler(RecentClicked);
 				mnuFileRecentSolutions.MenuItems.Add(mnu);
 				n++;
@@ -1796,7 +1796,7 @@ namespace Syndication_Studio
 			Preferences();
 		}
 
-		private void mnuViewShowFormatting_Activate(object sender, EventArgs e)
+		private void mnuViewShowInsertion_Activate(object sender, EventArgs e)
 		{
 			tbInsertion.Visible = !tbInsertion.Visible;
 			mnuViewShowInsertion.Checked = tbInsertion.Visible;
@@ -1920,7 +1920,7 @@ namespace Syndication_Studio
 			Save();
 		}
 
-		private void cmdSaveAs_Activate(object sender, EventArgs e)
+		private void mnuFileSaveAs_Activate(object sender, EventArgs e)
 		{
 			SaveAs();
 		}
@@ -2083,7 +2083,7 @@ namespace Syndication_Studio
 			}
 		}
 
-		private void cmEditContent_Activate(object sender, EventArgs e)
+		private void cmAtomEditContent_Activate(object sender, EventArgs e)
 		{
 			mnuEditAtomContent_Activate(sender,e);
 		}
@@ -2792,154 +2792,154 @@ namespace Syndication_Studio
 					System.Text.UTF8Encoding enc = new System.Text.UTF8Encoding();
 					if(src.Tag is AtomFeed)
 					{
-						AtomFeed iaf = (AtomFeed)src.Tag;
+						AtomFeed atom = (AtomFeed)src.Tag;
 						if(dest.Tag is RSS1Channel)
 						{
-							RSS1Channel orc = (RSS1Channel)dest.Tag;
-							if(iaf.title.content.Length > 0)
+							RSS1Channel rss1 = (RSS1Channel)dest.Tag;
+							if(atom.title.content.Length > 0)
 							{
-								orc.title = enc.GetString(iaf.title.content);
-								dest.Text = orc.title;
+								rss1.title = enc.GetString(atom.title.content);
+								dest.Text = rss1.title;
 								dest.ForeColor = System.Drawing.SystemColors.WindowText;
 							}
-							orc.link = iaf.link;
-							orc.date = iaf.modified;
-							orc.language = iaf.language;
-							orc.creator = iaf.author.name;
-							if(iaf.tagline.content.Length > 0)
+							rss1.link = atom.link;
+							rss1.date = atom.modified;
+							rss1.language = atom.language;
+							rss1.creator = atom.author.name;
+							if(atom.tagline.content.Length > 0)
 							{
-								orc.description = enc.GetString(iaf.tagline.content);
+								rss1.description = enc.GetString(atom.tagline.content);
 							}
-							orc.about = iaf.link;
-							if(iaf.copyright.content.Length>0)
+							rss1.about = atom.link;
+							if(atom.copyright.content.Length>0)
 							{
-								orc.rights = enc.GetString(iaf.copyright.content);
+								rss1.rights = enc.GetString(atom.copyright.content);
 							}
 						}
 						else if(dest.Tag is RSS2Channel)
 						{
-							RSS2Channel orc2 = (RSS2Channel)dest.Tag;
-							if(iaf.title.content.Length > 0)
+							RSS2Channel rss2 = (RSS2Channel)dest.Tag;
+							if(atom.title.content.Length > 0)
 							{
-								orc2.title = enc.GetString(iaf.title.content);
-								dest.Text = orc2.title;
+								rss2.title = enc.GetString(atom.title.content);
+								dest.Text = rss2.title;
 								dest.ForeColor = System.Drawing.SystemColors.WindowText;
 							}
-							orc2.link = iaf.link;
-							if(iaf.tagline.content.Length > 0)
+							rss2.link = atom.link;
+							if(atom.tagline.content.Length > 0)
 							{
-								orc2.description = enc.GetString(iaf.tagline.content);
+								rss2.description = enc.GetString(atom.tagline.content);
 							}
-							orc2.language = iaf.language;
-							if(iaf.copyright.content.Length > 0)
+							rss2.language = atom.language;
+							if(atom.copyright.content.Length > 0)
 							{
-								orc2.copyright = enc.GetString(iaf.copyright.content);
+								rss2.copyright = enc.GetString(atom.copyright.content);
 							}
-							try{orc2.pubDate = SpecRFC822.GetString(SpecW3CDateTime.GetDateTime(iaf.modified));}catch{}
+							try{rss2.pubDate = SpecRFC822.GetString(SpecW3CDateTime.GetDateTime(atom.modified));}catch{}
 						}
 					}
 					else if(src.Tag is RSS1Channel)
 					{
-						RSS1Channel orc = (RSS1Channel)src.Tag;
+						RSS1Channel rss1 = (RSS1Channel)src.Tag;
 						if(dest.Tag is AtomFeed)
 						{
-							AtomFeed iaf = (AtomFeed)dest.Tag;
-							if(orc.title!=null && orc.title!="")
+							AtomFeed atom = (AtomFeed)dest.Tag;
+							if(rss1.title!=null && rss1.title!="")
 							{
-								iaf.title.content = enc.GetBytes(orc.title);
-								iaf.title.mode = AtomMode(orc.title);
-								dest.Text = orc.title;
+								atom.title.content = enc.GetBytes(rss1.title);
+								atom.title.mode = AtomMode(rss1.title);
+								dest.Text = rss1.title;
 								dest.ForeColor = System.Drawing.SystemColors.WindowText;
 							}
-							iaf.link = orc.link;
-							iaf.modified = orc.date;
-							iaf.language = orc.language;
-							iaf.author.name = orc.creator;
-							if(orc.description!=null && orc.description!="")
+							atom.link = rss1.link;
+							atom.modified = rss1.date;
+							atom.language = rss1.language;
+							atom.author.name = rss1.creator;
+							if(rss1.description!=null && rss1.description!="")
 							{
-								iaf.tagline.content = enc.GetBytes(orc.description);
-								iaf.tagline.mode = AtomMode(orc.description);
+								atom.tagline.content = enc.GetBytes(rss1.description);
+								atom.tagline.mode = AtomMode(rss1.description);
 							}
-							iaf.id = orc.about;
-							if(orc.rights != null && orc.rights!="")
+							atom.id = rss1.about;
+							if(rss1.rights != null && rss1.rights!="")
 							{
-								iaf.copyright.content = enc.GetBytes(orc.rights);
-								iaf.copyright.mode = AtomMode(orc.rights);
+								atom.copyright.content = enc.GetBytes(rss1.rights);
+								atom.copyright.mode = AtomMode(rss1.rights);
 							}
 						}
 						else if(dest.Tag is RSS2Channel)
 						{
-							RSS2Channel orc2 = (RSS2Channel)dest.Tag;
-							orc2.title = orc.title;
-							if(orc2.title!=null && orc2.title!="")
+							RSS2Channel rss2 = (RSS2Channel)dest.Tag;
+							rss2.title = rss1.title;
+							if(rss2.title!=null && rss2.title!="")
 							{
-								dest.Text = orc2.title;
+								dest.Text = rss2.title;
 								dest.ForeColor = System.Drawing.SystemColors.WindowText;
 							}
-							orc2.link = orc.link;
-							orc2.description = orc.description;
-							orc2.language = orc.language;
-							orc2.copyright = orc.rights;
-							try{orc2.pubDate = SpecRFC822.GetString(SpecW3CDateTime.GetDateTime(orc.date));}catch{}
-							orc2.image.link = orc.image.link;
-							orc2.image.title = orc.image.title;
-							orc2.image.url = orc.image.url;
-							orc2.textinput.description = orc.textinput.description;
-							orc2.textinput.link = orc.textinput.link;
-							orc2.textinput.name = orc.textinput.name;
-							orc2.textinput.title = orc.textinput.title;
+							rss2.link = rss1.link;
+							rss2.description = rss1.description;
+							rss2.language = rss1.language;
+							rss2.copyright = rss1.rights;
+							try{rss2.pubDate = SpecRFC822.GetString(SpecW3CDateTime.GetDateTime(rss1.date));}catch{}
+							rss2.image.link = rss1.image.link;
+							rss2.image.title = rss1.image.title;
+							rss2.image.url = rss1.image.url;
+							rss2.textinput.description = rss1.textinput.description;
+							rss2.textinput.link = rss1.textinput.link;
+							rss2.textinput.name = rss1.textinput.name;
+							rss2.textinput.title = rss1.textinput.title;
 						}
 					}
 					else if(src.Tag is RSS2Channel)
 					{
-						RSS2Channel orc = (RSS2Channel)src.Tag;
+						RSS2Channel rss2 = (RSS2Channel)src.Tag;
 						if(dest.Tag is AtomFeed)
 						{
-							AtomFeed iaf = (AtomFeed)dest.Tag;
-							if(orc.title!=null && orc.title!="")
+							AtomFeed atom = (AtomFeed)dest.Tag;
+							if(rss2.title!=null && rss2.title!="")
 							{
-								iaf.title.content = enc.GetBytes(orc.title);
-								iaf.title.mode = AtomMode(orc.title);
-								dest.Text = orc.title;
+								atom.title.content = enc.GetBytes(rss2.title);
+								atom.title.mode = AtomMode(rss2.title);
+								dest.Text = rss2.title;
 								dest.ForeColor = System.Drawing.SystemColors.WindowText;
 							}
-							iaf.link = orc.link;
-							try{iaf.modified = SpecW3CDateTime.GetString(SpecRFC822.GetDateTime(orc.pubDate));}catch{}
-							if(orc.description != null && orc.description != "")
+							atom.link = rss2.link;
+							try{atom.modified = SpecW3CDateTime.GetString(SpecRFC822.GetDateTime(rss2.pubDate));}catch{}
+							if(rss2.description != null && rss2.description != "")
 							{
-								iaf.tagline.content = enc.GetBytes(orc.description);
-								iaf.tagline.mode = AtomMode(orc.description);
+								atom.tagline.content = enc.GetBytes(rss2.description);
+								atom.tagline.mode = AtomMode(rss2.description);
 							}
-							iaf.language = orc.language;
-							if(orc.copyright!=null && orc.copyright!="")
+							atom.language = rss2.language;
+							if(rss2.copyright!=null && rss2.copyright!="")
 							{
-								iaf.copyright.content = enc.GetBytes(orc.copyright);
-								iaf.copyright.mode = AtomMode(orc.copyright);
+								atom.copyright.content = enc.GetBytes(rss2.copyright);
+								atom.copyright.mode = AtomMode(rss2.copyright);
 							}
 						}
 						else if(dest.Tag is RSS1Channel)
 						{
-							RSS1Channel orc2 = (RSS1Channel)dest.Tag;
-							orc2.about = orc.link;
-							orc2.title = orc.title;
-							if(orc2.title!=null && orc2.title!="")
+							RSS1Channel rss1 = (RSS1Channel)dest.Tag;
+							rss1.about = rss2.link;
+							rss1.title = rss2.title;
+							if(rss1.title!=null && rss1.title!="")
 							{
-								dest.Text = orc2.title;
+								dest.Text = rss1.title;
 								dest.ForeColor = System.Drawing.SystemColors.WindowText;
 							}
-							orc2.link = orc.link;
-							orc2.description = orc.description;
-							orc2.language = orc.language;
-							orc2.rights = orc.copyright;
-							orc2.creator = orc.managingEditor;
-							try{orc2.date = SpecW3CDateTime.GetString(SpecRFC822.GetDateTime(orc.pubDate));}catch{}
-							orc2.image.link = orc.image.link;
-							orc2.image.title = orc.image.title;
-							orc2.image.url = orc.image.url;
-							orc2.textinput.description = orc.textinput.description;
-							orc2.textinput.link = orc.textinput.link;
-							orc2.textinput.name = orc.textinput.name;
-							orc2.textinput.title = orc.textinput.title;
+							rss1.link = rss2.link;
+							rss1.description = rss2.description;
+							rss1.language = rss2.language;
+							rss1.rights = rss2.copyright;
+							rss1.creator = rss2.managingEditor;
+							try{rss1.date = SpecW3CDateTime.GetString(SpecRFC822.GetDateTime(rss2.pubDate));}catch{}
+							rss1.image.link = rss2.image.link;
+							rss1.image.title = rss2.image.title;
+							rss1.image.url = rss2.image.url;
+							rss1.textinput.description = rss2.textinput.description;
+							rss1.textinput.link = rss2.textinput.link;
+							rss1.textinput.name = rss2.textinput.name;
+							rss1.textinput.title = rss2.textinput.title;
 						}
 					}
 					foreach(TreeNode tn in conv.Nodes[0].Nodes)
@@ -2954,22 +2954,22 @@ namespace Syndication_Studio
 					}
 					if(dest.Tag is AtomFeed)
 					{
-						AtomFeed iaf = (AtomFeed)dest.Tag;
-						if(iaf.modified==null || iaf.modified=="")
+						AtomFeed atom = (AtomFeed)dest.Tag;
+						if(atom.modified==null || atom.modified=="")
 						{
-							System.DateTime nmod = System.DateTime.MinValue;
+							System.DateTime latest = System.DateTime.MinValue;
 							if(src.Tag is RSS1Channel)
 							{
 								foreach(TreeNode tn in conv.Nodes[0].Nodes)
 								{
 									if(tn.ImageIndex==1)
 									{
-										RSS1Item orel = (RSS1Item)tn.Tag;
+										RSS1Item item = (RSS1Item)tn.Tag;
 										try
 										{
-											if(SpecW3CDateTime.GetDateTime(orel.date)>nmod)
+											if(SpecW3CDateTime.GetDateTime(item.date)>latest)
 											{
-												nmod = SpecW3CDateTime.GetDateTime(orel.date);
+												latest = SpecW3CDateTime.GetDateTime(item.date);
 											}
 										}
 										catch{}
@@ -2982,19 +2982,19 @@ namespace Syndication_Studio
 								{
 									if(tn.ImageIndex==1)
 									{
-										RSS2Item orel = (RSS2Item)tn.Tag;
+										RSS2Item item = (RSS2Item)tn.Tag;
 										try
 										{
-											if(SpecRFC822.GetDateTime(orel.pubDate)>nmod)
+											if(SpecRFC822.GetDateTime(item.pubDate)>latest)
 											{
-												nmod = SpecRFC822.GetDateTime(orel.pubDate);
+												latest = SpecRFC822.GetDateTime(item.pubDate);
 											}
 										}
 										catch{}
 									}
 								}
 							}
-							iaf.modified = SpecW3CDateTime.GetString(nmod,true);
+							atom.modified = SpecW3CDateTime.GetString(latest,true);
 						}
 					}
 					dest.TreeView.SelectedNode = dest;
@@ -3101,7 +3101,7 @@ namespace Syndication_Studio
 			}
 		}
 
-		private void mnuSolutionPublishSolution_Activate(object sender, EventArgs e)
+		private void cmSolutionPublishSolution_Activate(object sender, EventArgs e)
 		{
 			mnuToolsSolutionPublisher_Activate(sender,e);
 		}
@@ -3292,9 +3292,9 @@ namespace Syndication_Studio
 					}
 				}
 			}
-			fFTPPublisher fut = new fFTPPublisher();
-			fut.publish = this.ActiveMdiChild;
-			fut.ShowDialog(this);
+			fFTPPublisher publisher = new fFTPPublisher();
+			publisher.publish = this.ActiveMdiChild;
+			publisher.ShowDialog(this);
 		}
 
 		private void mnuHelpTipoftheDay_Activate(object sender, EventArgs e)
