@@ -25,13 +25,13 @@ namespace Syndication_Studio {
 				// if edSvc isn't null then we're cool
 				if (edSvc != null) {
 
-					UTF8Encoding a = new UTF8Encoding();
+					UTF8Encoding enc = new UTF8Encoding();
 					bool construct = context.PropertyDescriptor.PropertyType == typeof(AtomContentConstruct);
 
 					fMarkupEditorForm f = new fMarkupEditorForm();
 					f.SetupDocuments();
 					if (construct) {
-						f.Source = a.GetString(((AtomContentConstruct)value).content);
+						f.Source = enc.GetString(((AtomContentConstruct)value).content);
 					} else {
 						f.Source = (string)value;
 					}
@@ -45,7 +45,7 @@ namespace Syndication_Studio {
 							AtomContentConstruct c = new AtomContentConstruct();
 							c.type = "text/html";
 							c.mode = "escaped";
-							c.content = a.GetBytes(f.Source);
+							c.content = enc.GetBytes(f.Source);
 							value = c;
 						} else {
 							value = f.Source;

@@ -237,12 +237,12 @@ namespace Syndication_Studio
 			if(((AtomContentConstruct)tvDirectory.SelectedNode.Tag).type == "text/html") {
 				fMarkupEditorForm f = new fMarkupEditorForm();
 				f.SetupDocuments();
-				UTF8Encoding a = new UTF8Encoding();
-				f.Source = a.GetString(((AtomContentConstruct)tvDirectory.SelectedNode.Tag).content);
+				UTF8Encoding enc = new UTF8Encoding();
+				f.Source = enc.GetString(((AtomContentConstruct)tvDirectory.SelectedNode.Tag).content);
 				f.txtSource.Text = f.Source;
 				f.txtSource.Caret.SetPos(new Compona.SourceCode.TextPoint(0, 0));
 				if(f.ShowDialog() == DialogResult.OK) {
-					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).content = a.GetBytes(f.Source);
+					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).content = enc.GetBytes(f.Source);
 					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).type = "text/html";
 					((AtomContentConstruct)tvDirectory.SelectedNode.Tag).mode = "escaped";
 					Dirty = true;
@@ -968,17 +968,17 @@ namespace Syndication_Studio
 								t.Tag = ((AtomContentConstruct)t.Tag).Clone();
 						}
 					} else if(nd.Tag is AtomPersonConstruct) {
-						AtomPersonConstruct e1 = (AtomPersonConstruct)nd.Tag;
+						AtomPersonConstruct person = (AtomPersonConstruct)nd.Tag;
 						nd = (TreeNode)nd.Clone();
-						nd.Tag = e1.Clone();
+						nd.Tag = person.Clone();
 					} else if(nd.Tag is AtomLinkConstruct) {
-						AtomLinkConstruct e1 = (AtomLinkConstruct)nd.Tag;
+						AtomLinkConstruct link = (AtomLinkConstruct)nd.Tag;
 						nd = (TreeNode)nd.Clone();
-						nd.Tag = e1.Clone();
+						nd.Tag = link.Clone();
 					} else if(nd.Tag is AtomContentConstruct) {
-						AtomContentConstruct e1 = (AtomContentConstruct)nd.Tag;
+						AtomContentConstruct content = (AtomContentConstruct)nd.Tag;
 						nd = (TreeNode)nd.Clone();
-						nd.Tag = e1.Clone();
+						nd.Tag = content.Clone();
 					}
 				}
 				

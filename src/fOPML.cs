@@ -906,20 +906,20 @@ namespace Syndication_Studio
 					// commits the value being edited.
 					SendKeys.SendWait("~");
 
-					GridItem correct = pgProperties.SelectedGridItem;
+					GridItem old = pgProperties.SelectedGridItem;
 
 					if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Down)
 					{
 						SendKeys.SendWait("{down}");
 						// If Down left the selection unchanged, the last row was already selected,
 						// so Home wraps to the first row. Up and End below wrap the other way.
-						if (correct == pgProperties.SelectedGridItem)
+						if (old == pgProperties.SelectedGridItem)
 							SendKeys.SendWait("{home}");
 					}
 					else
 					{
 						SendKeys.SendWait("{up}");
-						if (correct == pgProperties.SelectedGridItem)
+						if (old == pgProperties.SelectedGridItem)
 							SendKeys.SendWait("{end}");
 					}
 
@@ -933,10 +933,10 @@ namespace Syndication_Studio
 							SendKeys.SendWait("{down}");
 						else
 						{
-							correct = pgProperties.SelectedGridItem;
+							old = pgProperties.SelectedGridItem;
 							SendKeys.SendWait("{up}");
 
-							if (correct == pgProperties.SelectedGridItem)
+							if (old == pgProperties.SelectedGridItem)
 								SendKeys.SendWait("{down}{end}");
 						}
 					}

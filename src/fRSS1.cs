@@ -1339,39 +1339,39 @@ namespace Syndication_Studio
 		{
 			// Menu items that need an open document are turned on when this window gains focus and
 			// turned off again in Leave.
-			fMain cm = fMain.wnd;
+			fMain main = fMain.wnd;
 
-			cm.mnuFileClose.Enabled = true;
-			cm.mnuFileCloseAll.Enabled = true;
-			cm.mnuFileSave.Enabled = true;
-			cm.mnuFileSaveAs.Enabled = true;
-			cm.mnuEditCut.Enabled = true;
-			cm.mnuEditCopy.Enabled = true;
-			cm.mnuEditPaste.Enabled = true;
-			cm.mnuEditDelete.Enabled = true;
-			cm.mnuEditSelectAll.Enabled = true;
-			cm.mnuInsertNewEntry.Enabled = true;
-			cm.mnuToolsConversionWizard.Enabled = true;
-			cm.mnuToolsSpecificationValidator.Enabled = true;
+			main.mnuFileClose.Enabled = true;
+			main.mnuFileCloseAll.Enabled = true;
+			main.mnuFileSave.Enabled = true;
+			main.mnuFileSaveAs.Enabled = true;
+			main.mnuEditCut.Enabled = true;
+			main.mnuEditCopy.Enabled = true;
+			main.mnuEditPaste.Enabled = true;
+			main.mnuEditDelete.Enabled = true;
+			main.mnuEditSelectAll.Enabled = true;
+			main.mnuInsertNewEntry.Enabled = true;
+			main.mnuToolsConversionWizard.Enabled = true;
+			main.mnuToolsSpecificationValidator.Enabled = true;
 		}
 
 		// Document window losing focus, disable menu items
 		private void fRSS1_Leave(object sender, System.EventArgs e)
 		{
-			fMain cm = fMain.wnd;
+			fMain main = fMain.wnd;
 
-			cm.mnuFileClose.Enabled = false;
-			cm.mnuFileCloseAll.Enabled = false;
-			cm.mnuFileSave.Enabled = false;
-			cm.mnuFileSaveAs.Enabled = false;
-			cm.mnuEditCut.Enabled = false;
-			cm.mnuEditCopy.Enabled = false;
-			cm.mnuEditPaste.Enabled = false;
-			cm.mnuEditDelete.Enabled = false;
-			cm.mnuEditSelectAll.Enabled = false;
-			cm.mnuInsertNewEntry.Enabled = false;
-			cm.mnuToolsConversionWizard.Enabled = false;
-			cm.mnuToolsSpecificationValidator.Enabled = false;
+			main.mnuFileClose.Enabled = false;
+			main.mnuFileCloseAll.Enabled = false;
+			main.mnuFileSave.Enabled = false;
+			main.mnuFileSaveAs.Enabled = false;
+			main.mnuEditCut.Enabled = false;
+			main.mnuEditCopy.Enabled = false;
+			main.mnuEditPaste.Enabled = false;
+			main.mnuEditDelete.Enabled = false;
+			main.mnuEditSelectAll.Enabled = false;
+			main.mnuInsertNewEntry.Enabled = false;
+			main.mnuToolsConversionWizard.Enabled = false;
+			main.mnuToolsSpecificationValidator.Enabled = false;
 		}
 
 		// Tab, Up and Down in the property grid move to the next or previous property, wrapping around and expanding categories; keyproc guards against reentry from the sent keys

@@ -985,15 +985,15 @@ namespace Syndication_Studio {
 				MessageBox.Show("You can only insert enclosures under entries or items.", "Unable to Comply", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			TreeNode sibling = new TreeNode("[Un-linked Enclosure]");
+			TreeNode enclnode = new TreeNode("[Un-linked Enclosure]");
 			// Enclosures are always appended after the entry's existing children.
-			parentNode.Nodes.Insert(parentNode.Nodes.Count, sibling);
-			sibling.ImageIndex = 4;
-			sibling.SelectedImageIndex = 4;
+			parentNode.Nodes.Insert(parentNode.Nodes.Count, enclnode);
+			enclnode.ImageIndex = 4;
+			enclnode.SelectedImageIndex = 4;
 			RSS2Enclosure enclosure = new RSS2Enclosure();
-			sibling.Tag = enclosure;
-			sibling.ForeColor = SystemColors.AppWorkspace;
-			tvDirectory.SelectedNode = sibling;
+			enclnode.Tag = enclosure;
+			enclnode.ForeColor = SystemColors.AppWorkspace;
+			tvDirectory.SelectedNode = enclnode;
 			Dirty = true;
 		}
 
