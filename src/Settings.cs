@@ -290,10 +290,10 @@ namespace Syndication_Studio
 				}
 
 				// Only a root element named tips is read. Any other root leaves Tips empty.
-				XmlNode treeChildren = doc["tips"];
-				if (treeChildren != null)
+				XmlNode tips = doc["tips"];
+				if (tips != null)
 				{
-					foreach (XmlNode subNode in treeChildren.ChildNodes)
+					foreach (XmlNode subNode in tips.ChildNodes)
 					{
 						// InnerXml keeps any markup inside a tip as text. Tips is XmlIgnore, so
 						// this list is rebuilt on every load and never written back.

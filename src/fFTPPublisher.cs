@@ -63,14 +63,14 @@ namespace Syndication_Studio
 			string filename = dir + "\\" + ftpconfig.filename;
 			// Retrieve saves downloads under "receives". A document whose path starts with this
 			// folder came from a server, so publishing it back counts as saving it.
-			string dirr = new FileInfo(Application.ExecutablePath).DirectoryName + "\\receives";
+			string receives = new FileInfo(Application.ExecutablePath).DirectoryName + "\\receives";
 			// Only the four editor types are handled. Any other publish form writes nothing, and
 			// the transfer then runs on a file that may not exist.
 			if(publish is fAtom)
 			{
 				fAtom atom = (fAtom)publish;
 				// Feed editors take the config's entry limit so the uploaded copy can be trimmed.
-				// The outline editor at 88 has no such limit.
+				// The outline editor (fOPML) has no such limit.
 				atom.Save(filename, ftpconfig.entrylimit);
 			}
 			else if(publish is fRSS1)
@@ -108,7 +108,7 @@ namespace Syndication_Studio
 			if(publish is fAtom)
 			{
 				fAtom atom = (fAtom)publish;
-				if(atom.FileName != null && atom.FileName.StartsWith(dirr))
+				if(atom.FileName != null && atom.FileName.StartsWith(receives))
 				{
 					atom.Dirty = false;
 					Close();
@@ -117,7 +117,7 @@ namespace Syndication_Studio
 			else if(publish is fRSS1)
 			{
 				fRSS1 rss1 = (fRSS1)publish;
-				if(rss1.FileName != null && rss1.FileName.StartsWith(dirr))
+				if(rss1.FileName != null && rss1.FileName.StartsWith(receives))
 				{
 					rss1.Dirty = false;
 					Close();
@@ -126,7 +126,7 @@ namespace Syndication_Studio
 			else if(publish is fRSS2)
 			{
 				fRSS2 rss2 = (fRSS2)publish;
-				if(rss2.FileName != null && rss2.FileName.StartsWith(dirr))
+				if(rss2.FileName != null && rss2.FileName.StartsWith(receives))
 				{
 					rss2.Dirty = false;
 					Close();
@@ -135,7 +135,7 @@ namespace Syndication_Studio
 			else if(publish is fOPML)
 			{
 				fOPML opml = (fOPML)publish;
-				if(opml.FileName != null && opml.FileName.StartsWith(dirr))
+				if(opml.FileName != null && opml.FileName.StartsWith(receives))
 				{
 					opml.Dirty = false;
 					Close();

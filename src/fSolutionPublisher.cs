@@ -252,30 +252,30 @@ namespace Syndication_Studio {
 				lvErrors.Items.Add("This solution has no errors or warnings.", 6);
 			}
 		}
-		public void Note(TreeNode node, string text, int imageindex) {
-			Note(node, text, imageindex, false);
+		public void Note(TreeNode node, string text, int level) {
+			Note(node, text, level, false);
 		}
-		public void Note(TreeNode node, string text, int imageindex, bool error) {
+		public void Note(TreeNode node, string text, int level, bool error) {
 			// Icon index is level*2-2 for errors and level*2-1 for warnings, e.g. an entry error
 			// gives 4 and an entry warning gives 5. Indexes 0 to 5 are problem icons and 6 is left
 			// for the no-problems line.
-			ListViewItem item = new ListViewItem(text, (imageindex*2)+(error ? -2 : -1));
+			ListViewItem item = new ListViewItem(text, (level*2)+(error ? -2 : -1));
 			item.Tag = node;
 			if(error) {
 				item.ForeColor = Color.Red;
 				// Any single error blocks publishing, and nothing here enables the button again.
 				cmdNext.Enabled = false;
-				bool returning = false;
+				bool inserted = false;
 				// Errors go in front of the first warning, so all red items stay ahead of warnings
 				// and keep the order they were found in.
-				foreach(ListViewItem query in lvErrors.Items) {
-					if(query.ForeColor != Color.Red) {
-						returning = true;
-						lvErrors.Items.Insert(query.Index, item);
+				foreach(ListViewItem individual in lvErrors.Items) {
+					if(individual.ForeColor != Color.Red) {
+						inserted = true;
+						lvErrors.Items.Insert(individual.Index, item);
 						break;
 					}
 				}
-				if(!returning) {
+				if(!inserted) {
 					lvErrors.Items.Add(item);
 				}
 			} else {
@@ -363,8 +363,8 @@ namespace Syndication_Studio {
 
 		private void ResetColor(TreeNode node) {
 			node.BackColor = node.TreeView.BackColor;
-			foreach(TreeNode query in node.Nodes) {
-				ResetColor(query);
+			foreach(TreeNode child in node.Nodes) {
+				ResetColor(child);
 			}
 		}
 

@@ -186,14 +186,14 @@ namespace Syndication_Studio
 
 		public void CheckAtomLink(TreeNode linknode)
 		{
-			AtomLinkConstruct ap = (AtomLinkConstruct)linknode.Tag;
-			if(!HasValue(ap.rel))
+			AtomLinkConstruct al = (AtomLinkConstruct)linknode.Tag;
+			if(!HasValue(al.rel))
 			{
-				Note(linknode, @"Atom Link Relationship properties are not optional" + GetTitle(ap) + @".", 6, true);
+				Note(linknode, @"Atom Link Relationship properties are not optional" + GetTitle(al) + @".", 6, true);
 			}
-			if(!IsURI(ap.href))
+			if(!IsURI(al.href))
 			{
-				Note(linknode, @"Atom Link HRef property values are not optional and must be a valid URI" + GetTitle(ap) + @".", 6, true);
+				Note(linknode, @"Atom Link HRef property values are not optional and must be a valid URI" + GetTitle(al) + @".", 6, true);
 			}
 		}
 
@@ -643,17 +643,17 @@ namespace Syndication_Studio
 				// Errors are kept in a red block at the top of the list. A new error goes in
 				// before the first non-red item, or at the end if there is none, so errors stay in
 				// the order they were found. Warnings are always appended.
-				bool b = false;
+				bool inserted = false;
 				foreach(ListViewItem individual in lvErrors.Items)
 				{
 					if(individual.ForeColor != Color.Red)
 					{
-						b = true;
+						inserted = true;
 						lvErrors.Items.Insert(individual.Index, item);
 						break;
 					}
 				}
-				if(!b)
+				if(!inserted)
 				{
 					lvErrors.Items.Add(item);
 				}
